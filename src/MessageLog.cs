@@ -128,7 +128,7 @@ namespace MP4.tool
         /// With date true a line reads "[time] [date]: text", otherwise "[time]: text". Time and
         /// date follow the current culture, and every line ends with Environment.NewLine.
         /// </summary>
-        public void WriteLog(string text, bool date)
+        public void WriteLog(string text, bool date = false)
         {
             string text2;
             if (date)
