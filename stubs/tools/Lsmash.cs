@@ -1,0 +1,2 @@
+using System;
+namespace Stubs { internal static class Lsmash { public static int Muxer(string[] a) { throw new NotImplementedException(); } public static int Remuxer(string[] a) { throw new NotImplementedException(); } } internal static class TsMuxer { public static int Run(string[] a) { throw new NotImplementedException(); } } internal static class FlvExtract { public static int Run(string[] a) { throw new NotImplementedException(); } } }
