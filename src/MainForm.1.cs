@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -118,6 +119,23 @@ namespace MP4.tool
                     Directory.Delete(PathTempMp4tool, true);
             }
             catch (Exception) { }
+        }
+
+        /// <summary>
+        /// The shared context menu. ContextMenuOpening picks its items by SourceControl, which
+        /// Mono's Show(control, x, y) leaves as it was; this sets it first, as .NET does.
+        /// </summary>
+        private class SourceContextMenuStrip : ContextMenuStrip
+        {
+            public SourceContextMenuStrip(IContainer container) : base(container) { }
+
+            public new void Show(Control control, int x, int y)
+            {
+                MethodInfo setSource = typeof(ContextMenuStrip).GetMethod("SetSourceControl", BindingFlags.Instance | BindingFlags.NonPublic);
+                if (setSource != null)
+                    setSource.Invoke(this, new object[] { control });
+                base.Show(control, x, y);
+            }
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)

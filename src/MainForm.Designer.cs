@@ -133,7 +133,7 @@ namespace MP4.tool
             this.columnHeader5 = new ColumnHeader();
             this.toolStripStatusLabel1 = new ToolStripStatusLabel();
             this.toolStripProgressBar1 = new ToolStripProgressBar();
-            this.contextMenu = new ContextMenuStrip(this.components);
+            this.contextMenu = new SourceContextMenuStrip(this.components);
             this.openFileDialog1 = new OpenFileDialog();
             this.saveFileDialog1 = new SaveFileDialog();
             this.folderBrowserDialog1 = new FolderBrowserDialog();
@@ -1467,7 +1467,7 @@ namespace MP4.tool
         private ColumnHeader columnHeader5;
         private ToolStripStatusLabel toolStripStatusLabel1;
         private ToolStripProgressBar toolStripProgressBar1;
-        private ContextMenuStrip contextMenu;
+        private SourceContextMenuStrip contextMenu;
         private OpenFileDialog openFileDialog1;
         private SaveFileDialog saveFileDialog1;
         private FolderBrowserDialog folderBrowserDialog1;
