@@ -19,6 +19,83 @@ namespace Stubs
             public string Id, Type, Codec, Language, Title;
         }
 
+        /// <summary>One track to mux, with the settings the tool was given for it.</summary>
+        public class Track
+        {
+            public string File, Language, Name, Par, Fps, Format;
+            public Stream Stream;
+            public double Delay;
+        }
+
+        /// <summary>
+        /// ffmpeg's arguments up to the output format for tracks muxed in this order: each track
+        /// is an input of its own, so that its delay (ms), frame rate and format apply to it alone.
+        /// The chapters come from an OGM chapter file, or none.
+        /// </summary>
+        public static List<string> MuxArgs(List<Track> tracks, string chapterFile)
+        {
+            List<string> a = new List<string>(), opts = new List<string> { "-c", "copy" };
+            double end = 0;
+            for (int i = 0; i < tracks.Count; i++)
+            {
+                Track t = tracks[i];
+                if (t.Delay != 0)
+                    a.AddRange(new[] { "-itsoffset", Seconds(t.Delay / 1000) });
+                if (!string.IsNullOrEmpty(t.Fps))
+                    a.AddRange(new[] { "-r", t.Fps });
+                if (!string.IsNullOrEmpty(t.Format))
+                    a.AddRange(new[] { "-f", t.Format });
+                a.AddRange(new[] { "-i", t.File });
+                end = Math.Max(end, Duration(t.File));
+                opts.AddRange(new[] { "-map", i + ":" + t.Stream.Index });
+                if (!string.IsNullOrEmpty(t.Language))
+                    opts.AddRange(new[] { "-metadata:s:" + i, "language=" + t.Language });
+                if (!string.IsNullOrEmpty(t.Name))
+                    opts.AddRange(new[] { "-metadata:s:" + i, "title=" + t.Name, "-metadata:s:" + i, "handler_name=" + t.Name });
+                if (!string.IsNullOrEmpty(t.Par))
+                {
+                    if (t.Stream.Codec != "h264" && t.Stream.Codec != "hevc")
+                        throw new Exception("a pixel aspect ratio is set for AVC and HEVC only by this stand-in");
+                    string[] par = t.Par.Split(':', '/');
+                    opts.AddRange(new[] { "-bsf:" + i, t.Stream.Codec + "_metadata=sample_aspect_ratio=" + par[0] + "/" + par[1],
+                        "-aspect:" + i, t.Stream.Width * int.Parse(par[0]) + ":" + t.Stream.Height * int.Parse(par[1]) });
+                }
+                if (t.Stream.Type == "subtitle" && t.Stream.Codec != "mov_text" && t.Stream.Codec != "dvd_subtitle")
+                    opts.AddRange(new[] { "-c:" + i, "mov_text" });
+            }
+            if (chapterFile != null)
+            {
+                a.AddRange(new[] { "-i", MetadataFile(ReadOgmChapters(chapterFile), end) });
+                opts.AddRange(new[] { "-map_chapters", tracks.Count.ToString() });
+            }
+            else
+                opts.AddRange(new[] { "-map_chapters", "-1" });
+            a.AddRange(opts);
+            return a;
+        }
+
+        /// <summary>
+        /// A raw stream's container follows the target's extension, as the program names it.
+        /// </summary>
+        public static string[] RawFormat(string target)
+        {
+            switch (Path.GetExtension(target).ToLowerInvariant())
+            {
+                case ".h264": case ".264": return new[] { "-bsf:v", "h264_mp4toannexb", "-f", "h264" };
+                case ".hevc": case ".h265": case ".265": return new[] { "-bsf:v", "hevc_mp4toannexb", "-f", "hevc" };
+                case ".aac": return new[] { "-f", "adts" };
+                case ".m4v": return new[] { "-f", "m4v" };
+                case ".m1v": case ".m2v": case ".mpv": return new[] { "-f", "mpeg2video" };
+                case ".mpa": case ".mp3": return new[] { "-f", "mp3" };
+                case ".dts": return new[] { "-f", "dts" };
+                case ".vc1": return new[] { "-f", "vc1" };
+                case ".sup": return new[] { "-f", "sup" };
+                case ".idx": throw new Exception("VobSub output is not supported by this stand-in");
+                case ".srt": return new[] { "-c:s", "srt", "-f", "srt" };
+            }
+            return new string[0];
+        }
+
         public static string Version()
         {
             string first = Capture("ffmpeg", "-version").Split('\n')[0];

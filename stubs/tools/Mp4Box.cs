@@ -97,32 +97,17 @@ namespace Stubs
 
         private static int Mux(List<string> adds, string chap, string brand, string copyright, string tags, bool ipod, string target)
         {
-            List<string> a = new List<string>(), maps = new List<string>(), opts = new List<string> { "-c", "copy" };
-            int input = 0, output = 0;
-            double end = 0;
+            List<Ffmpeg.Track> tracks = new List<Ffmpeg.Track>();
             foreach (string spec in adds)
             {
                 string file, fragment;
                 List<KeyValuePair<string, string>> options = SplitAdd(spec, out file, out fragment);
-                foreach (KeyValuePair<string, string> o in options)
-                {
-                    if (o.Key == "delay")
-                        a.AddRange(new[] { "-itsoffset", Ffmpeg.Seconds(double.Parse(o.Value, CultureInfo.InvariantCulture) / 1000) });
-                    else if (o.Key == "fps")
-                        a.AddRange(new[] { "-r", o.Value });
-                    else if (o.Key == "ext")
-                        a.AddRange(new[] { "-f", o.Value });
-                    else if (o.Key != "lang" && o.Key != "name" && o.Key != "par" && o.Key != "sbr")
-                        throw new Exception("-add option :" + o.Key + " is not supported by this stand-in");
-                }
                 if (Path.GetExtension(file).ToLowerInvariant() == ".ttxt")
                 {
                     string srt = Ffmpeg.TempFile(".srt");
                     File.WriteAllText(srt, ToSrt(XDocument.Load(file)));
                     file = srt;
                 }
-                a.AddRange(new[] { "-i", file });
-                end = Math.Max(end, Ffmpeg.Duration(file));
                 List<Ffmpeg.Stream> streams = Ffmpeg.Streams(file).FindAll(s => s.Type == "video" || s.Type == "audio" || s.Type == "subtitle");
                 if (fragment == "video" || fragment == "audio")
                     streams = streams.FindAll(s => s.Type == fragment).Take(1).ToList();
@@ -132,24 +117,25 @@ namespace Stubs
                     throw new Exception("no track to import in \"" + file + "\"");
                 foreach (Ffmpeg.Stream s in streams)
                 {
-                    maps.AddRange(new[] { "-map", input + ":" + s.Index });
+                    Ffmpeg.Track t = new Ffmpeg.Track { File = file, Stream = s };
                     foreach (KeyValuePair<string, string> o in options)
-                        opts.AddRange(StreamOption(o, s, output));
-                    if (s.Type == "subtitle" && s.Codec != "mov_text" && s.Codec != "dvd_subtitle")
-                        opts.AddRange(new[] { "-c:" + output, "mov_text" });
-                    output++;
+                    {
+                        switch (o.Key)
+                        {
+                            case "lang": t.Language = o.Value; break;
+                            case "name": t.Name = o.Value; break;
+                            case "delay": t.Delay = double.Parse(o.Value, CultureInfo.InvariantCulture); break;
+                            case "par": t.Par = o.Value; break;
+                            case "fps": t.Fps = o.Value; break;
+                            case "ext": t.Format = o.Value; break;
+                            case "sbr": Log.WriteLine("Note: :sbr taken; the AAC stream is copied as it is, its SBR signalled implicitly."); break;
+                            default: throw new Exception("-add option :" + o.Key + " is not supported by this stand-in");
+                        }
+                    }
+                    tracks.Add(t);
                 }
-                input++;
             }
-            if (chap != null)
-            {
-                a.AddRange(new[] { "-i", Ffmpeg.MetadataFile(Ffmpeg.ReadOgmChapters(chap), end) });
-                opts.AddRange(new[] { "-map_chapters", input.ToString() });
-            }
-            else
-                opts.AddRange(new[] { "-map_chapters", "-1" });
-            a.AddRange(maps);
-            a.AddRange(opts);
+            List<string> a = Ffmpeg.MuxArgs(tracks, chap);
             if (!string.IsNullOrEmpty(brand))
                 a.AddRange(new[] { "-brand", brand });
             if (copyright != null)
@@ -158,29 +144,6 @@ namespace Stubs
                 a.AddRange(Tags(tags));
             a.AddRange(new[] { "-f", ipod ? "ipod" : "mp4" });
             return Save(a, target);
-        }
-
-        private static IEnumerable<string> StreamOption(KeyValuePair<string, string> o, Ffmpeg.Stream s, int output)
-        {
-            switch (o.Key)
-            {
-                case "lang":
-                    return new[] { "-metadata:s:" + output, "language=" + o.Value };
-                case "name":
-                    if (o.Value.Length == 0)
-                        return new string[0];
-                    return new[] { "-metadata:s:" + output, "title=" + o.Value, "-metadata:s:" + output, "handler_name=" + o.Value };
-                case "par":
-                    if (s.Codec != "h264" && s.Codec != "hevc")
-                        throw new Exception(":par is supported for AVC and HEVC only by this stand-in");
-                    string[] par = o.Value.Split(':');
-                    string dar = s.Width * int.Parse(par[0]) + ":" + s.Height * int.Parse(par[1]);
-                    return new[] { "-bsf:" + output, s.Codec + "_metadata=sample_aspect_ratio=" + o.Value.Replace(':', '/'), "-aspect:" + output, dar };
-                case "sbr":
-                    Log.WriteLine("Note: :sbr taken; the AAC stream is copied as it is, its SBR signalled implicitly.");
-                    break;
-            }
-            return new string[0];
         }
 
         /// <summary>
@@ -252,27 +215,10 @@ namespace Stubs
             return Save(a, target);
         }
 
-        /// <summary>
-        /// A raw stream's container follows the target's extension, as the program names it.
-        /// </summary>
         private static int Save(List<string> a, string target)
         {
             if (!a.Contains("-f"))
-            {
-                switch (Path.GetExtension(target).ToLowerInvariant())
-                {
-                    case ".h264": case ".264": a.AddRange(new[] { "-bsf:v", "h264_mp4toannexb", "-f", "h264" }); break;
-                    case ".hevc": case ".h265": case ".265": a.AddRange(new[] { "-bsf:v", "hevc_mp4toannexb", "-f", "hevc" }); break;
-                    case ".aac": a.AddRange(new[] { "-f", "adts" }); break;
-                    case ".m4v": a.AddRange(new[] { "-f", "m4v" }); break;
-                    case ".m1v": case ".m2v": case ".mpv": a.AddRange(new[] { "-f", "mpeg2video" }); break;
-                    case ".mpa": case ".mp3": a.AddRange(new[] { "-f", "mp3" }); break;
-                    case ".dts": a.AddRange(new[] { "-f", "dts" }); break;
-                    case ".vc1": a.AddRange(new[] { "-f", "vc1" }); break;
-                    case ".idx": throw new Exception("VobSub output is not supported by this stand-in");
-                    case ".srt": a.AddRange(new[] { "-c:s", "srt", "-f", "srt" }); break;
-                }
-            }
+                a.AddRange(Ffmpeg.RawFormat(target));
             a.Add(target);
             Ffmpeg.Check(Log, a);
             Log.WriteLine("Saved \"{0}\"", target);
