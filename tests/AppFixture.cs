@@ -82,6 +82,35 @@ namespace Mp4Gui.Tests
             return Media(name, "-f lavfi -i testsrc=size=160x120:rate=25:duration=4 -f lavfi -i sine=duration=4 -c:v libx264 -g 10 -c:a aac -metadata:s:a language=eng");
         }
 
+        /// <summary>
+        /// Queues the jobs as one entry of an emptied queue and runs it as the program does, through
+        /// the queue's start link and worker.
+        /// </summary>
+        public JobList Run(System.Collections.Generic.List<Job> jobs)
+        {
+            JobList entry = new JobList(jobs);
+            System.Collections.Generic.List<JobList> queue = Field<System.Collections.Generic.List<JobList>>("JobQueue");
+            Ui(() => { queue.Clear(); queue.Add(entry); });
+            Call("UpdateJobQueueListview");
+            RunQueue();
+            return entry;
+        }
+
+        /// <summary>The file's tracks of one kind, as the program's inspection sees them.</summary>
+        public System.Collections.Generic.List<Track> Tracks(string file, StreamType kind, Mode mode = Mode.Mux)
+        {
+            return new FileInfos(file, mode).Tr.FindAll(t => t.streamType == kind);
+        }
+
+        /// <summary>Settings of a new file holding the given tracks, as Create builds them.</summary>
+        public DestFileSettings Target(string savePath, params Track[] tracks)
+        {
+            DestFileSettings df = new DestFileSettings(null);
+            df.Ts = new System.Collections.Generic.List<Track>(tracks);
+            df.SavePath = savePath;
+            return df;
+        }
+
         /// <summary>Starts the job queue with its own handler and waits for the worker to finish.</summary>
         public void RunQueue()
         {

@@ -51,7 +51,7 @@ namespace Stubs
                 if (!string.IsNullOrEmpty(t.Language))
                     opts.AddRange(new[] { "-metadata:s:" + i, "language=" + t.Language });
                 if (!string.IsNullOrEmpty(t.Name))
-                    opts.AddRange(new[] { "-metadata:s:" + i, "title=" + t.Name, "-metadata:s:" + i, "handler_name=" + t.Name });
+                    opts.AddRange(new[] { "-metadata:s:" + i, "handler_name=" + t.Name });
                 if (!string.IsNullOrEmpty(t.Par))
                 {
                     if (t.Stream.Codec != "h264" && t.Stream.Codec != "hevc")
