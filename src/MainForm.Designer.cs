@@ -82,6 +82,7 @@ namespace MP4.tool
             this.groupBoxExtractSave = new GroupBox();
             this.textBoxExtractSavePath = new TextBox();
             this.linkLblExtractSave = new LinkLabel();
+            this.panelExtractStart = new Panel();
             this.linkLblExtractStart = new LinkLabel();
             this.linkLblExtractAddToQueue = new LinkLabel();
             this.linkLblExtractCopyCommandline = new LinkLabel();
@@ -152,6 +153,7 @@ namespace MP4.tool
             this.groupBoxCreateSave.SuspendLayout();
             this.groupBoxExtractSettings.SuspendLayout();
             this.groupBoxExtractSave.SuspendLayout();
+            this.panelExtractStart.SuspendLayout();
             this.groupBoxSplitSettings.SuspendLayout();
             this.groupBoxSplitSave.SuspendLayout();
             this.groupBoxCatSave.SuspendLayout();
@@ -265,9 +267,7 @@ namespace MP4.tool
             this.tabPageExtract.Controls.Add(this.linkLblExtractCollapse);
             this.tabPageExtract.Controls.Add(this.groupBoxExtractSettings);
             this.tabPageExtract.Controls.Add(this.groupBoxExtractSave);
-            this.tabPageExtract.Controls.Add(this.linkLblExtractStart);
-            this.tabPageExtract.Controls.Add(this.linkLblExtractAddToQueue);
-            this.tabPageExtract.Controls.Add(this.linkLblExtractCopyCommandline);
+            this.tabPageExtract.Controls.Add(this.panelExtractStart);
             this.tabPageExtract.Name = "tabPageExtract";
             this.tabPageExtract.DragEnter += new DragEventHandler(this.TabPagesDragEnter);
             // 
@@ -806,11 +806,20 @@ namespace MP4.tool
             this.linkLblExtractSave.Name = "linkLblExtractSave";
             this.linkLblExtractSave.LinkClicked += new LinkLabelLinkClickedEventHandler(this.LinkLblExtractSaveLinkClicked);
             // 
+            // panelExtractStart
+            // 
+            this.panelExtractStart.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+            this.panelExtractStart.Location = new Point(6, 468);
+            this.panelExtractStart.Size = new Size(500, 30);
+            this.panelExtractStart.Controls.Add(this.linkLblExtractStart);
+            this.panelExtractStart.Controls.Add(this.linkLblExtractAddToQueue);
+            this.panelExtractStart.Controls.Add(this.linkLblExtractCopyCommandline);
+            this.panelExtractStart.Name = "panelExtractStart";
+            // 
             // linkLblExtractStart
             // 
             this.linkLblExtractStart.AutoSize = true;
-            this.linkLblExtractStart.Location = new Point(16, 474);
-            this.linkLblExtractStart.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+            this.linkLblExtractStart.Location = new Point(10, 6);
             this.linkLblExtractStart.Text = "Start";
             this.linkLblExtractStart.Name = "linkLblExtractStart";
             this.linkLblExtractStart.LinkClicked += new LinkLabelLinkClickedEventHandler(this.LinkLblExtractStartLinkClicked);
@@ -818,8 +827,7 @@ namespace MP4.tool
             // linkLblExtractAddToQueue
             // 
             this.linkLblExtractAddToQueue.AutoSize = true;
-            this.linkLblExtractAddToQueue.Location = new Point(96, 474);
-            this.linkLblExtractAddToQueue.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+            this.linkLblExtractAddToQueue.Location = new Point(90, 6);
             this.linkLblExtractAddToQueue.Text = "Add to queue";
             this.linkLblExtractAddToQueue.Name = "linkLblExtractAddToQueue";
             this.linkLblExtractAddToQueue.LinkClicked += new LinkLabelLinkClickedEventHandler(this.LinkLblExtractAddToQueueLinkClicked);
@@ -827,8 +835,7 @@ namespace MP4.tool
             // linkLblExtractCopyCommandline
             // 
             this.linkLblExtractCopyCommandline.AutoSize = true;
-            this.linkLblExtractCopyCommandline.Location = new Point(206, 474);
-            this.linkLblExtractCopyCommandline.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+            this.linkLblExtractCopyCommandline.Location = new Point(200, 6);
             this.linkLblExtractCopyCommandline.Text = "Copy command lines";
             this.linkLblExtractCopyCommandline.Name = "linkLblExtractCopyCommandline";
             this.linkLblExtractCopyCommandline.LinkClicked += new LinkLabelLinkClickedEventHandler(this.LinkLblExtractCopyCommandlineLinkClicked);
@@ -1337,6 +1344,8 @@ namespace MP4.tool
             this.groupBoxExtractSettings.PerformLayout();
             this.groupBoxExtractSave.ResumeLayout(false);
             this.groupBoxExtractSave.PerformLayout();
+            this.panelExtractStart.ResumeLayout(false);
+            this.panelExtractStart.PerformLayout();
             this.groupBoxSplitSettings.ResumeLayout(false);
             this.groupBoxSplitSettings.PerformLayout();
             this.groupBoxSplitSave.ResumeLayout(false);
@@ -1416,6 +1425,7 @@ namespace MP4.tool
         private GroupBox groupBoxExtractSave;
         private TextBox textBoxExtractSavePath;
         private LinkLabel linkLblExtractSave;
+        private Panel panelExtractStart;
         private LinkLabel linkLblExtractStart;
         private LinkLabel linkLblExtractAddToQueue;
         private LinkLabel linkLblExtractCopyCommandline;
@@ -1467,12 +1477,12 @@ namespace MP4.tool
         private ColumnHeader columnHeader5;
         private ToolStripStatusLabel toolStripStatusLabel1;
         private ToolStripProgressBar toolStripProgressBar1;
-        private SourceContextMenuStrip contextMenu;
         private OpenFileDialog openFileDialog1;
         private SaveFileDialog saveFileDialog1;
         private FolderBrowserDialog folderBrowserDialog1;
         private ErrorProvider errorProvider1;
         private ToolTip toolTip1;
+        private SourceContextMenuStrip contextMenu;
         private BackgroundWorker bw;
         private ToolStripItem[] ToolStripMenuItemsLogTb;
         private ToolStripItem[] ToolStripMenuItemsCreateTv;
