@@ -57,6 +57,8 @@ namespace MP4.tool
         [Description("Target exists on disc")]
         OnDisc,
         [Description("Target already in JobQueue")]
-        InJobqueue
+        InJobqueue,
+        [Description("Cancelation pending")]
+        CancelationPending
     }
 }

@@ -374,7 +374,7 @@ namespace MP4.tool {
 			if (bw.IsBusy && JobQueue.Count > 1) {
 				bw.CancelAsync();
 				bw.ReportProgress(-1, "[Cancelation pending]: Abort processing after current Job.");
-				bw.ReportProgress(-3, "Cancelation pending");
+				bw.ReportProgress(-3, JobStatus.CancelationPending);
 			}
 		}
 

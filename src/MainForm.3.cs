@@ -745,11 +745,15 @@ namespace MP4.tool
 		}
 
 		/// <summary>
-		/// Each of these handlers writes to the first selected file and assumes a selection exists;
-		/// with nothing selected, SelectedIndices[0] throws.
+		/// Each of these handlers writes to the first selected file. The clear link resets the size
+		/// and the time after the list is emptied, so those two return when nothing is selected.
 		/// </summary>
 		void NumericUpDownSplitSizeValueChanged(object sender, EventArgs e)
 		{
+			if (listViewSplit.SelectedIndices.Count < 1)
+			{
+				return;
+			}
 			dfsSplit[listViewSplit.SelectedIndices[0]].SplitSize = Convert.ToInt32(numericUpDownSplitSize.Value);
 		}
 
@@ -801,6 +805,10 @@ namespace MP4.tool
 
 		void TextBoxSplitTimeTextChanged(object sender, EventArgs e)
 		{
+			if (listViewSplit.SelectedIndices.Count < 1)
+			{
+				return;
+			}
 			dfsSplit[listViewSplit.SelectedIndices[0]].SplitTimes = textBoxSplitTime.Text;
 		}
 		#endregion

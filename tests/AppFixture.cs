@@ -16,6 +16,8 @@ namespace Mp4Gui.Tests
     public class AppFixture : IDisposable
     {
         public MainForm Form;
+        // What the form's thread threw; the program would show it in an exception dialog.
+        public readonly System.Collections.Generic.List<Exception> Errors = new System.Collections.Generic.List<Exception>();
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "mp4gui-tests-" + Process.GetCurrentProcess().Id);
 
         public AppFixture()
@@ -24,6 +26,7 @@ namespace Mp4Gui.Tests
             ManualResetEvent shown = new ManualResetEvent(false);
             Thread ui = new Thread(() =>
             {
+                Application.ThreadException += (sender, e) => Errors.Add(e.Exception);
                 Form = new MainForm();
                 Form.Shown += delegate { shown.Set(); };
                 Application.Run(Form);

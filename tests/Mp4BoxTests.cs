@@ -16,7 +16,7 @@ namespace Mp4Gui.Tests
             this.app = app;
         }
 
-        private string Chaptered()
+        public string Chaptered()
         {
             string chapters = Path.Combine(app.Dir, "chapters.ffmeta");
             File.WriteAllText(chapters, ";FFMETADATA1\n[CHAPTER]\nTIMEBASE=1/1000\nSTART=0\nEND=2000\ntitle=Intro\n[CHAPTER]\nTIMEBASE=1/1000\nSTART=2000\nEND=4000\ntitle=Main part\n");
