@@ -831,8 +831,10 @@ namespace MP4.tool
                 cbPAR.Enabled = true;
                 CheckSupportedStreamsTvCreate();
             }
-            else
+            else if (!checkBoxCreateLsmash.Checked)
             {
+                // Mono sets Checked even when it is already true, which would turn the
+                // remuxer-OFF state (Indeterminate) into Checked.
                 checkBoxCreateLsmash.Checked = true;
             }
         }
