@@ -111,7 +111,6 @@ namespace Stubs
         {
             List<string> all = new List<string> { "--pdeathsig", "KILL", "ffmpeg", "-hide_banner", "-nostdin", "-y", "-loglevel", "error", "-stats" };
             all.AddRange(args);
-            if (Environment.GetEnvironmentVariable("STUB_DEBUG") != null) output.WriteLine(string.Join(" | ", all));
             Process p = Start("setpriv", all, false);
             string line;
             LastError = string.Empty;
