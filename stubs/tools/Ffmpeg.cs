@@ -16,7 +16,7 @@ namespace Stubs
         public class Stream
         {
             public int Index, Width, Height;
-            public string Id, Type, Codec, Language, Title;
+            public string Id, Type, Codec;
         }
 
         /// <summary>One track to mux, with the settings the tool was given for it.</summary>
@@ -139,7 +139,7 @@ namespace Stubs
         {
             List<Stream> streams = new List<Stream>();
             Stream s = null;
-            foreach (string raw in Capture("ffprobe", "-v", "error", "-show_entries", "stream=index,id,codec_type,codec_name,width,height:stream_tags=language,title,handler_name", file).Split('\n'))
+            foreach (string raw in Capture("ffprobe", "-v", "error", "-show_entries", "stream=index,id,codec_type,codec_name,width,height", file).Split('\n'))
             {
                 string line = raw.Trim();
                 if (line == "[STREAM]")
@@ -155,8 +155,6 @@ namespace Stubs
                     else if (key == "codec_name") s.Codec = value;
                     else if (key == "width") int.TryParse(value, out s.Width);
                     else if (key == "height") int.TryParse(value, out s.Height);
-                    else if (key == "TAG:language") s.Language = value;
-                    else if (key == "TAG:title" || (key == "TAG:handler_name" && s.Title == null)) s.Title = value;
                 }
             }
             return streams;
