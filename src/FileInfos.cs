@@ -358,7 +358,8 @@ namespace MP4.tool
             countAudio = mi.Count_Get(StreamKind.Audio);
             countVideo = mi.Count_Get(StreamKind.Video);
             countText = mi.Count_Get(StreamKind.Text);
-            countMenu = mi.Count_Get(StreamKind.Menu);
+            // An MPEG-TS Menu is the program map, not a chapter list, so it gives no track.
+            countMenu = (Extension == ".ts" || Extension == ".mts" || Extension == ".m2ts" || Extension == ".m2t") ? 0 : mi.Count_Get(StreamKind.Menu);
             // CountTracks includes menu streams.
             CountTracks = countVideo + countAudio + countText + countMenu;
 

@@ -23,6 +23,12 @@ namespace Mp4Gui.Tests
             return t;
         }
 
+        /// <summary>H.264 and MPEG audio Layer 2, the usual audio of a transport stream.</summary>
+        private string Ts()
+        {
+            return app.Media("av.ts", "-i \"" + app.Mp4() + "\" -c:v copy -c:a mp2");
+        }
+
         [Fact]
         public void MuxerWritesTracksExtractedToTemp()
         {
@@ -68,11 +74,23 @@ namespace Mp4Gui.Tests
         [Fact]
         public void TsTrackExtractsWithTsMuxer()
         {
-            Track audio = app.Tracks(app.Media("av.ts", "-i \"" + app.Mp4() + "\" -c copy"), StreamType.Audio, Mode.Demux)[0];
+            Track audio = app.Tracks(Ts(), StreamType.Audio, Mode.Demux)[0];
             List<Job> jobs = app.Target(null, audio).GenerateCmdlnsDemux();
 
             Assert.Equal(JobStatus.Done, app.Run(jobs).Status);
-            Assert.Equal("AAC", new FileInfos(jobs[0].Target, Mode.Mux).Tr[0].format);
+            Assert.Equal("MPEG Audio", new FileInfos(jobs[0].Target, Mode.Mux).Tr[0].format);
+        }
+
+        [Fact]
+        public void MuxAllOfATsEndsDone()
+        {
+            List<JobList> queue = app.Field<List<JobList>>("JobQueue");
+            app.Ui(() => queue.Clear());
+            app.Call("MuxAll", new object[] { new[] { Ts() } });
+            app.RunQueue();
+
+            Assert.Equal(JobStatus.Done, queue[0].Status);
+            Assert.Equal(new[] { "AVC", "MPEG Audio" }, new FileInfos(queue[0].Target, Mode.Mux).Tr.ConvertAll(t => t.format));
         }
 
         [Fact]
@@ -88,7 +106,7 @@ namespace Mp4Gui.Tests
         [Fact]
         public void MuxedTsTrackGoesThroughTempAndIsRenamed()
         {
-            Track video = app.Tracks(app.Media("av.ts", "-i \"" + app.Mp4() + "\" -c copy"), StreamType.Video)[0];
+            Track video = app.Tracks(Ts(), StreamType.Video)[0];
             List<Job> jobs = app.Target(Path.Combine(app.Dir, "from-ts.mp4"), video).GenerateCmdlinesMuxMp4box();
             Assert.EndsWith("tsmuxer.exe", jobs[0].Tool);
             Assert.Equal(".h264", Path.GetExtension(jobs[0].TempFile));

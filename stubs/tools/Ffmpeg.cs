@@ -86,7 +86,8 @@ namespace Stubs
                 case ".aac": return new[] { "-f", "adts" };
                 case ".m4v": return new[] { "-f", "m4v" };
                 case ".m1v": case ".m2v": case ".mpv": return new[] { "-f", "mpeg2video" };
-                case ".mpa": case ".mp3": return new[] { "-f", "mp3" };
+                case ".mpa": return new[] { "-f", "mp2" };
+                case ".mp3": return new[] { "-f", "mp3" };
                 case ".dts": return new[] { "-f", "dts" };
                 case ".vc1": return new[] { "-f", "vc1" };
                 case ".sup": return new[] { "-f", "sup" };
