@@ -824,7 +824,7 @@ namespace MP4.tool
             // fills the brand list it supports. Pixel aspect ratio is only available with mp4box.
             if (checkBoxCreateMp4box.Checked)
             {
-                checkBoxCreateLsmash.Checked = false;
+                checkBoxCreateLsmash.CheckState = CheckState.Unchecked;
                 cbBrandName.Items.Clear();
                 cbBrandName.Items.AddRange(new string[] { "Standard", "m4a     (iTunes)", "isom    (BaseMedia)", "mp42   (BaseMedia v2)", "avc1   (JVT)" });
                 cbBrandName.SelectedIndex = 0;
