@@ -895,6 +895,7 @@ namespace MP4.tool
             linkLblCreateDown.Enabled = false;
             groupBoxCreateFileSettings.Enabled = false;
             groupBoxCreateSave.Enabled = false;
+            groupBoxCreateSettings.Enabled = false;
             Log.ClearStatus();
             toolStripProgressBar1.Value = 0;
             errorProvider1.SetError(linkLblCreateStartJob, String.Empty);
