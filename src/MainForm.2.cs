@@ -612,6 +612,8 @@ namespace MP4.tool {
 			lblWelcomeExtract.Visible = false;
 			groupBoxExtractSettings.Enabled = false;
 			groupBoxExtractSave.Enabled = false;
+			// Mono's Nodes.Clear() keeps a selected track node, which the save path handler reads.
+			treeViewExtract.SelectedNode = null;
 			treeViewExtract.Nodes.Clear();
 			dfsEx = null;
 			textBoxExtractSavePath.Text = String.Empty;

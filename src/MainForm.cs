@@ -659,7 +659,10 @@ namespace MP4.tool
             Log.ClearStatus();
             // Only one chapter track may be checked at a time. chapterCount is above 0 once one is
             // checked, so checking a second one is cancelled. Unchecking is always allowed.
-            if ((dfs[e.Node.Parent.Index].Ts[e.Node.Index].streamType == StreamType.Menu) && (chapterCount > 0 && !e.Node.Checked))
+            // Under Mono a file's node keeps the check box that HideCheckBox cannot hide; it is no track.
+            if (e.Node.Level == 0)
+                e.Cancel = true;
+            else if ((dfs[e.Node.Parent.Index].Ts[e.Node.Index].streamType == StreamType.Menu) && (chapterCount > 0 && !e.Node.Checked))
             {
                 e.Cancel = true;
                 Log.WriteStatus("Multiple chapter sources are not allowed.");

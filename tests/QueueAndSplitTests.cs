@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Mp4Gui.Tests
 {
-    /// <summary>The job queue's start and cancel links, and the Split tab's handlers.</summary>
+    /// <summary>The job queue's start and cancel links, the Split tab's handlers, and the Create and Extract trees under Mono.</summary>
     [Collection("app")]
     public class QueueAndSplitTests
     {
@@ -117,6 +117,27 @@ namespace Mp4Gui.Tests
 
             Assert.Empty(app.Errors);
             Assert.Empty(app.Field<ListView>("listViewSplit").Items);
+        }
+
+        [Fact]
+        public void ExtractClearAfterSelectingATrackThrowsNothing()
+        {
+            app.Call("AddFilesExtract", new object[] { new[] { app.Mp4() } });
+            app.Ui(() => { TreeView tree = app.Field<TreeView>("treeViewExtract"); tree.SelectedNode = tree.Nodes[0].Nodes[1]; });
+            app.Call("LinkLblExtractClearLinkClicked", null, null);
+
+            Assert.Empty(app.Field<TreeView>("treeViewExtract").Nodes);
+        }
+
+        [Fact]
+        public void CreateFileNodeTakesNoCheck()
+        {
+            app.Call("LinkLblCreateClearLinkClicked", null, null);
+            app.Call("AddFilesCreate", new object[] { new[] { app.Mp4() } });
+            TreeNode file = app.Ui(() => app.Field<TreeView>("treeViewCreate").Nodes[0]);
+            app.Ui(() => file.Checked = true);
+
+            Assert.False(app.Ui(() => file.Checked));
         }
 
         [Fact]
