@@ -877,6 +877,7 @@ namespace MP4.tool
                                 }
                             }
                             list2.Clear();
+                            path = string.Empty;
                         }
                     }
                 }

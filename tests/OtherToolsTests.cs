@@ -60,6 +60,18 @@ namespace Mp4Gui.Tests
         }
 
         [Fact]
+        public void RemuxerGivesAFileThatComesBackItsOwnInput()
+        {
+            List<Track> a = new FileInfos(app.Media("av-2a.mp4", "-i \"" + app.Mp4() + "\" -map 0 -map 0:a -c copy"), Mode.Mux).Tr;
+            DestFileSettings df = app.Target(Path.Combine(app.Dir, "lsmash-return.mp4"), a[0], a[1], Tone(), a[2]);
+
+            Assert.Equal(JobStatus.Done, app.Run(df.GenerateCmdlnsMuxLsmash(true)).Status);
+            List<Track> result = new FileInfos(df.SavePath, Mode.Mux).Tr;
+            Assert.Equal(new[] { "AVC", "AAC", "AAC", "AAC" }, result.ConvertAll(t => t.format));
+            Assert.Equal(new[] { "eng", "fra", "eng" }, result.GetRange(1, 3).ConvertAll(t => t.lang));
+        }
+
+        [Fact]
         public void ATrackTheRemuxerCannotTakeFallsBackToTheMuxer()
         {
             Track raw = app.Tracks(app.Media("tone.aac", "-f lavfi -i sine=duration=4 -c:a aac"), StreamType.Audio)[0];
