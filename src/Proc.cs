@@ -45,7 +45,8 @@ namespace MP4.tool
         {
             this.process.Start();
             // Reads to the end before WaitForExit so the child can drain its output instead of
-            // blocking on a full pipe.
+            // blocking on a full pipe. The error stream is drained alongside for the same reason.
+            this.process.BeginErrorReadLine();
             this.StdOut = this.process.StandardOutput.ReadToEnd();
             this.process.WaitForExit();
             // Read the exit code before Close, which releases the process data.
@@ -56,6 +57,7 @@ namespace MP4.tool
         public void StartProcessStdErr()
         {
             this.process.Start();
+            this.process.BeginOutputReadLine();
             this.StdError = this.process.StandardError.ReadToEnd();
             this.process.WaitForExit();
             this.ExitCode = this.process.ExitCode;

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Threading.Tasks;
 using MP4.tool;
 using Xunit;
 
@@ -20,6 +21,21 @@ namespace Mp4Gui.Tests
             string log = app.Ui(() => app.Form.Log.CompleteLog);
             Assert.Matches(@"\[found\]: MediaInfoLib", log);
             Assert.Matches(@"\[found\]: mkvextract", log);
+        }
+
+        [Fact]
+        public async Task ProbeReadsOneStreamWhileTheToolFillsTheOther()
+        {
+            Proc proc = new Proc();
+            proc.SetupProcess("sh", "-c \"head -c 200000 /dev/zero >&2; echo out\"");
+            Task read = Task.Run(() => proc.StartProcessStdOut());
+            Assert.Same(read, await Task.WhenAny(read, Task.Delay(20000)));
+            Assert.Equal("out\n", proc.StdOut);
+
+            proc.SetupProcess("sh", "-c \"head -c 200000 /dev/zero; echo err >&2\"");
+            read = Task.Run(() => proc.StartProcessStdErr());
+            Assert.Same(read, await Task.WhenAny(read, Task.Delay(20000)));
+            Assert.Equal("err\n", proc.StdError);
         }
 
         [Fact]
