@@ -12,7 +12,7 @@ namespace MP4.tool {
 		void LinkLblCreateSaveLinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
 			saveFileDialog1.Filter = saveDialogFilterCreate;
 			saveFileDialog1.FilterIndex = 1;
-			if (Directory.Exists(Path.GetDirectoryName(textBoxSaveFileCreate.Text))) {
+			if (!String.IsNullOrWhiteSpace(textBoxSaveFileCreate.Text) && Directory.Exists(Path.GetDirectoryName(textBoxSaveFileCreate.Text))) {
 				saveFileDialog1.InitialDirectory = Path.GetDirectoryName(textBoxSaveFileCreate.Text);
 				saveFileDialog1.FileName = Path.GetFileName(SaveFileCreate);
 			}
@@ -431,7 +431,7 @@ namespace MP4.tool {
 
 		void TabControl1DragEnter(object sender, DragEventArgs e) {
 			TabPage hoverTab = GetTabPageHeader(tabControl1, new Point(e.X, e.Y));
-			if (hoverTab == tabPageLog || hoverTab == tabPageJobQueue) {
+			if (hoverTab == null || hoverTab == tabPageLog || hoverTab == tabPageJobQueue) {
 				return;
 			}
 			else {
@@ -622,7 +622,7 @@ namespace MP4.tool {
 		}
 		
 		void LinkLblExtractSaveLinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
-			if (Directory.Exists(Path.GetDirectoryName(textBoxExtractSavePath.Text))) {
+			if (!String.IsNullOrWhiteSpace(textBoxExtractSavePath.Text) && Directory.Exists(Path.GetDirectoryName(textBoxExtractSavePath.Text))) {
 				folderBrowserDialog1.SelectedPath = Path.GetDirectoryName(textBoxExtractSavePath.Text);
 			}
 			if (folderBrowserDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK) {

@@ -500,7 +500,7 @@ namespace MP4.tool
             saveFileDialog1.Filter = saveDialogFilterCat;
             saveFileDialog1.FilterIndex = 1;
 
-            if (Directory.Exists(Path.GetDirectoryName(textBoxCatSave.Text)))
+            if (!String.IsNullOrWhiteSpace(textBoxCatSave.Text) && Directory.Exists(Path.GetDirectoryName(textBoxCatSave.Text)))
             {
                 // The dialog only opens in the current target's folder when that folder exists.
                 saveFileDialog1.InitialDirectory = Path.GetDirectoryName(textBoxCatSave.Text);        // if you select a new file, saveFileDialog.InitialDirectory is not changed.

@@ -399,7 +399,10 @@ namespace MP4.tool
         private void ToolStripMenuItemCreateTvRemoveClick(object sender, EventArgs e)
         {
             // The dfs entry is removed before the node, while SelectedNode.Index still points at
-            // it. This keeps tree and list positions in step.
+            // it. This keeps tree and list positions in step. A checked chapter track goes with it.
+            foreach (TreeNode node in treeViewCreate.SelectedNode.Nodes)
+                if (node.Checked && dfs[node.Parent.Index].Ts[node.Index].streamType == StreamType.Menu)
+                    chapterCount--;
             dfs.RemoveAt(treeViewCreate.SelectedNode.Index);
             treeViewCreate.SelectedNode.Remove();
             
@@ -451,6 +454,7 @@ namespace MP4.tool
 
             treeViewCreate.BeginUpdate();
             treeViewCreate.Nodes.Clear();
+            chapterCount = 0;
             
             for (int i = 0; i < dfs.Count; i++)
             {

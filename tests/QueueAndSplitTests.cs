@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using MP4.tool;
@@ -7,7 +9,7 @@ using Xunit;
 
 namespace Mp4Gui.Tests
 {
-    /// <summary>The job queue's start and cancel links, the Split tab's handlers, and the Create and Extract trees under Mono.</summary>
+    /// <summary>The job queue's start and cancel links, the Split tab's handlers, the Create and Extract trees, the save links and dragging onto the tabs.</summary>
     [Collection("app")]
     public class QueueAndSplitTests
     {
@@ -138,6 +140,71 @@ namespace Mp4Gui.Tests
             app.Ui(() => file.Checked = true);
 
             Assert.False(app.Ui(() => file.Checked));
+        }
+
+        private TreeNode Chapter(int file)
+        {
+            return app.Field<TreeView>("treeViewCreate").Nodes[file].Nodes.Cast<TreeNode>().First(n => n.Text == "Menu");
+        }
+
+        [Fact]
+        public void ChapterCanBeCheckedAgainAfterFilesAreAddedOrRemoved()
+        {
+            string chaptered = new Mp4BoxTests(app).Chaptered();
+            app.Call("LinkLblCreateClearLinkClicked", null, null);
+            app.Call("AddFilesCreate", new object[] { new[] { chaptered } });
+            app.Ui(() => Chapter(0).Checked = true);
+            app.Call("AddFilesCreate", new object[] { new[] { chaptered } });
+            app.Ui(() => Chapter(1).Checked = true);
+            Assert.True(app.Ui(() => Chapter(1).Checked));
+
+            app.Ui(() => { TreeView tree = app.Field<TreeView>("treeViewCreate"); tree.SelectedNode = tree.Nodes[1]; });
+            app.Call("ToolStripMenuItemCreateTvRemoveClick", null, null);
+            app.Ui(() => Chapter(0).Checked = true);
+            Assert.True(app.Ui(() => Chapter(0).Checked));
+        }
+
+        [Fact]
+        public void DragOntoATabHeaderSelectsItAndBesideThemKeepsTheTab()
+        {
+            TabControl tabs = app.Field<TabControl>("tabControl1");
+            app.Ui(() => tabs.SelectedIndex = 0);
+            Point splitHeader = app.Ui(() => tabs.PointToScreen(new Point(tabs.GetTabRect(2).X + 5, 10)));
+            Point besideHeaders = app.Ui(() => tabs.PointToScreen(new Point(tabs.Width - 5, 10)));
+            foreach (Point p in new[] { splitHeader, besideHeaders })
+            {
+                app.Call("TabControl1DragEnter", tabs, new DragEventArgs(null, 0, p.X, p.Y, DragDropEffects.All, DragDropEffects.None));
+                Assert.Equal(2, app.Ui(() => tabs.SelectedIndex));
+            }
+        }
+
+        [Fact]
+        public void SaveLinksOpenTheirDialogsWhenTheBoxIsEmpty()
+        {
+            app.Call("LinkLblCreateClearLinkClicked", null, null);
+            app.Call("LinkLblExtractClearLinkClicked", null, null);
+            app.Call("LinkLblCatClearLinkClicked", null, null);
+            foreach (string link in new[] { "LinkLblCreateSaveLinkClicked", "LinkLblExtractSaveLinkClicked", "LinkLblCatSaveLinkClicked" })
+            {
+                int dialogs = 0;
+                System.Windows.Forms.Timer close = null;
+                app.Ui(() =>
+                {
+                    close = new System.Windows.Forms.Timer { Interval = 500 };
+                    close.Tick += delegate
+                    {
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != app.Form).ToList())
+                        {
+                            dialogs++;
+                            f.Close();
+                        }
+                    };
+                    close.Start();
+                });
+                app.Call(link, null, null);
+                app.Ui(() => close.Dispose());
+                Assert.True(dialogs > 0, link + " opened no dialog");
+            }
         }
 
         [Fact]
