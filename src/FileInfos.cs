@@ -889,6 +889,7 @@ namespace MP4.tool
                     Tr[jj].formatExtensionGen = Tr[jj].formatExtensionMkvex = ".chap";
                 }
             }
+            mi.Close();
 
             // If MediaInfo found no streams, one placeholder video track is added so the caller
             // still gets a non-empty list. isNotDetected marks it as a guess, not a real stream.

@@ -160,7 +160,9 @@ namespace MP4.tool
                         return;   
                 }
                     
-                   
+                // The tool's status lines reach lastProgress on the UI thread; this waits until
+                // the ones already posted are handled there.
+                Invoke(new MethodInvoker(delegate { }));
                 if (tmpJob.ProcessExitCode == 0)
                 {
                     // An exit code of 0 is not trusted alone. If the last status text from the
@@ -349,6 +351,7 @@ namespace MP4.tool
                         return;
                     }
                     
+                    Invoke(new MethodInvoker(delegate { }));
                     if (tmpJob.ProcessExitCode == 0)
                     {
                         if (lastProgress.Contains("Error") || lastProgress.Contains("error") || lastProgress.Contains("ERROR"))
@@ -625,7 +628,7 @@ namespace MP4.tool
                     cbPAR.Text = dfs[e.Node.Parent.Index].Ts[e.Node.Index].par;
 
                 if (String.IsNullOrEmpty(dfs[e.Node.Parent.Index].Ts[e.Node.Index].fps))
-                    cbFPS.SelectedItem = String.Empty;
+                    cbFPS.Text = String.Empty;
                 else
                     cbFPS.Text = dfs[e.Node.Parent.Index].Ts[e.Node.Index].fps;
 

@@ -25,6 +25,8 @@ namespace MediaInfoLib
         [DllImport("mediainfo.dll")]
         private static extern IntPtr MediaInfoA_Open(IntPtr handle, [MarshalAs(UnmanagedType.LPStr)] string fileName);
         [DllImport("mediainfo.dll")]
+        private static extern void MediaInfoA_Close(IntPtr handle);
+        [DllImport("mediainfo.dll")]
         private static extern IntPtr MediaInfoA_Inform(IntPtr handle, IntPtr reserved);
         [DllImport("mediainfo.dll")]
         private static extern IntPtr MediaInfoA_Get(IntPtr handle, IntPtr streamKind, IntPtr streamNumber, [MarshalAs(UnmanagedType.LPStr)] string parameter, IntPtr infoKind, IntPtr searchKind);
@@ -44,6 +46,11 @@ namespace MediaInfoLib
         public int Open(string fileName)
         {
             return (int)MediaInfoA_Open(handle, fileName);
+        }
+
+        public void Close()
+        {
+            MediaInfoA_Close(handle);
         }
 
         public string Inform()
