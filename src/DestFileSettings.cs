@@ -135,60 +135,60 @@ namespace MP4.tool
         /// </summary>
         public List<Job> GenerateCmdlinesMuxMp4box()
         {
-            List<Job> list = new List<Job>();
-            Job item = new Job();
+            List<Job> jobs = new List<Job>();
+            Job job = new Job();
             // Collects one " -add" or " -chap" entry per track, in Ts order, and the global
             // options after them.
-            string str = "";
+            string args = "";
             foreach (Track track in this.Ts)
             {
                 if (track.streamType == StreamType.Video)
                 {
                     if (track.extractForMp4box)
                     {
-                        list.Add(this.GenerateCmdlnDemuxTemp(track));
-                        str = str + string.Format(" -add \"{0}\"", list[list.Count - 1].TempFile);
+                        jobs.Add(this.GenerateCmdlnDemuxTemp(track));
+                        args += string.Format(" -add \"{0}\"", jobs[jobs.Count - 1].TempFile);
                     }
                     else
                     {
-                        str = str + string.Format(" -add \"{0}\"", track.file);
+                        args += string.Format(" -add \"{0}\"", track.file);
                         // For these containers the track is picked by its kind ("#video") rather
                         // than by id. At most one video track of such a file can be addressed this
                         // way.
-                        if ((((track.fileExtension == ".avi") || (track.fileExtension == ".mpg")) || ((track.fileExtension == ".mpeg") || (track.fileExtension == ".m2v"))) || (((track.fileExtension == ".ogg") || (track.fileExtension == ".ogm")) || (track.fileExtension == ".ogv")))
+                        if (track.fileExtension == ".avi" || track.fileExtension == ".mpg" || track.fileExtension == ".mpeg" || track.fileExtension == ".m2v" || track.fileExtension == ".ogg" || track.fileExtension == ".ogm" || track.fileExtension == ".ogv")
                         {
-                            str = str + "#video";
+                            args += "#video";
                         }
                         else if (!string.IsNullOrEmpty(track.id))
                         {
-                            str = str + string.Format("#{0}", track.id);
+                            args += string.Format("#{0}", track.id);
                         }
                     }
                     if (!string.IsNullOrEmpty(track.lang))
                     {
-                        str = str + string.Format(":lang={0}", track.lang);
+                        args += string.Format(":lang={0}", track.lang);
                     }
                     // Double quotes become apostrophes so a title cannot close the quoted value
                     // early. A null title still writes an empty :name="".
-                    str = str + string.Format(":name=\"{0}\"", (track.title == null) ? null : track.title.Replace('"', '\''));
+                    args += string.Format(":name=\"{0}\"", (track.title == null) ? null : track.title.Replace('"', '\''));
                     // A delay of "0" is left out, since it would add nothing.
                     if (!string.IsNullOrEmpty(track.delay) && (track.delay != "0"))
                     {
-                        str = str + string.Format(":delay={0}", track.delay);
+                        args += string.Format(":delay={0}", track.delay);
                     }
                     // Only ratio forms such as "16:9" are passed on. A value containing '.' is
                     // skipped.
                     if (!string.IsNullOrEmpty(track.par) && !track.par.Contains("."))
                     {
-                        str = str + string.Format(":par={0}", track.par);
+                        args += string.Format(":par={0}", track.par);
                     }
                     if (!string.IsNullOrEmpty(track.fps))
                     {
-                        str = str + string.Format(":fps={0}", track.fps);
+                        args += string.Format(":fps={0}", track.fps);
                     }
                     if (!string.IsNullOrEmpty(track.overrideExt))
                     {
-                        str = str + string.Format(":ext={0}", track.overrideExt);
+                        args += string.Format(":ext={0}", track.overrideExt);
                     }
                     continue;
                 }
@@ -196,40 +196,40 @@ namespace MP4.tool
                 {
                     if (track.extractForMp4box)
                     {
-                        list.Add(this.GenerateCmdlnDemuxTemp(track));
-                        str = str + string.Format(" -add \"{0}\"", list[list.Count - 1].TempFile);
+                        jobs.Add(this.GenerateCmdlnDemuxTemp(track));
+                        args += string.Format(" -add \"{0}\"", jobs[jobs.Count - 1].TempFile);
                     }
                     else
                     {
-                        str = str + string.Format(" -add \"{0}\"", track.file);
+                        args += string.Format(" -add \"{0}\"", track.file);
                         // Same rule as for video: these containers are addressed with "#audio"
                         // instead of an id.
-                        if ((((track.fileExtension == ".avi") || (track.fileExtension == ".mpg")) || ((track.fileExtension == ".mpeg") || (track.fileExtension == ".m2v"))) || (((track.fileExtension == ".ogg") || (track.fileExtension == ".ogm")) || (track.fileExtension == ".ogv")))
+                        if (track.fileExtension == ".avi" || track.fileExtension == ".mpg" || track.fileExtension == ".mpeg" || track.fileExtension == ".m2v" || track.fileExtension == ".ogg" || track.fileExtension == ".ogm" || track.fileExtension == ".ogv")
                         {
-                            str = str + "#audio";
+                            args += "#audio";
                         }
                         else if (!string.IsNullOrEmpty(track.id))
                         {
-                            str = str + string.Format("#{0}", track.id);
+                            args += string.Format("#{0}", track.id);
                         }
                     }
                     if (!string.IsNullOrEmpty(track.lang))
                     {
-                        str = str + string.Format(":lang={0}", track.lang);
+                        args += string.Format(":lang={0}", track.lang);
                     }
-                    str = str + string.Format(":name=\"{0}\"", (track.title == null) ? null : track.title.Replace('"', '\''));
+                    args += string.Format(":name=\"{0}\"", (track.title == null) ? null : track.title.Replace('"', '\''));
                     if (!string.IsNullOrEmpty(track.delay) && (track.delay != "0"))
                     {
-                        str = str + string.Format(":delay={0}", track.delay);
+                        args += string.Format(":delay={0}", track.delay);
                     }
                     // Marks the audio track as HE-AAC with ":sbr".
                     if (track.he_aac)
                     {
-                        str = str + ":sbr";
+                        args += ":sbr";
                     }
                     if (!string.IsNullOrEmpty(track.overrideExt))
                     {
-                        str = str + string.Format(":ext={0}", track.overrideExt);
+                        args += string.Format(":ext={0}", track.overrideExt);
                     }
                     continue;
                 }
@@ -237,25 +237,25 @@ namespace MP4.tool
                 {
                     if (track.extractForMp4box)
                     {
-                        list.Add(this.GenerateCmdlnDemuxTemp(track));
-                        str = str + string.Format(" -add \"{0}\"", list[list.Count - 1].TempFile);
+                        jobs.Add(this.GenerateCmdlnDemuxTemp(track));
+                        args += string.Format(" -add \"{0}\"", jobs[jobs.Count - 1].TempFile);
                     }
                     else
                     {
-                        str = str + string.Format(" -add \"{0}\"", track.file);
+                        args += string.Format(" -add \"{0}\"", track.file);
                         if (!string.IsNullOrEmpty(track.id))
                         {
-                            str = str + string.Format("#{0}", track.id);
+                            args += string.Format("#{0}", track.id);
                         }
                     }
                     if (!string.IsNullOrEmpty(track.lang))
                     {
-                        str = str + string.Format(":lang={0}", track.lang);
+                        args += string.Format(":lang={0}", track.lang);
                     }
-                    str = str + string.Format(":name=\"{0}\"", (track.title == null) ? null : track.title.Replace('"', '\''));
+                    args += string.Format(":name=\"{0}\"", (track.title == null) ? null : track.title.Replace('"', '\''));
                     if (!string.IsNullOrEmpty(track.delay) && (track.delay != "0"))
                     {
-                        str = str + string.Format(":delay={0}", track.delay);
+                        args += string.Format(":delay={0}", track.delay);
                     }
                     continue;
                 }
@@ -269,47 +269,47 @@ namespace MP4.tool
                 // container needs extractForMp4box; without it, nothing is added for the track.
                 if (track.isSingleFile)
                 {
-                    str = str + string.Format(" -chap \"{0}\"", track.file);
+                    args += string.Format(" -chap \"{0}\"", track.file);
                     continue;
                 }
                 if (track.extractForMp4box)
                 {
-                    list.Add(this.GenerateCmdlnDemuxTemp(track));
-                    str = str + string.Format(" -chap \"{0}\"", list[list.Count - 1].TempFile);
+                    jobs.Add(this.GenerateCmdlnDemuxTemp(track));
+                    args += string.Format(" -chap \"{0}\"", jobs[jobs.Count - 1].TempFile);
                 }
             }
             // "ipod" is written as the -ipod switch. Any other non-empty CodecId is written as a
             // brand.
             if (this.CodecId == "ipod")
             {
-                str = str + " -ipod";
+                args += " -ipod";
             }
             else if (!string.IsNullOrEmpty(this.CodecId))
             {
-                str = str + string.Format(" -brand \"{0}\"", this.CodecId);
+                args += string.Format(" -brand \"{0}\"", this.CodecId);
             }
             if (!string.IsNullOrWhiteSpace(this.CopyRight))
             {
-                str = str + string.Format(" -cprt \"{0}\"", this.CopyRight.Replace('"', '\''));
+                args += string.Format(" -cprt \"{0}\"", this.CopyRight.Replace('"', '\''));
             }
             if (!string.IsNullOrWhiteSpace(this.CmdOptions))
             {
-                str = str + " " + this.CmdOptions;
+                args += " " + this.CmdOptions;
             }
             if (!string.IsNullOrWhiteSpace(this.TagsCmndlnMp4box))
             {
                 // Leading ':' characters are stripped, so a tag string built as ":a=b:c=d" becomes
                 // "a=b:c=d".
-                str = str + string.Format(" -itags \"{0}\"", this.TagsCmndlnMp4box.TrimStart(new char[] { ':' }));
+                args += string.Format(" -itags \"{0}\"", this.TagsCmndlnMp4box.TrimStart(':'));
             }
             // -new stays last so everything before it applies to the new file. The output path is
             // carried in Target, not in Arguments.
-            str = str + " -new";
-            item.Tool = this.mf.PathMp4box;
-            item.Target = this.SavePath;
-            item.Arguments = str;
-            list.Add(item);
-            return list;
+            args += " -new";
+            job.Tool = this.mf.PathMp4box;
+            job.Target = this.SavePath;
+            job.Arguments = args;
+            jobs.Add(job);
+            return jobs;
         }
 
         /// <summary>
@@ -319,7 +319,7 @@ namespace MP4.tool
         /// </summary>
         private Job GenerateCmdlnDemuxTemp(Track t)
         {
-            Job.SubTask FollowingTask = null;
+            Job.SubTask writeMeta = null;
             Job job = new Job();
             job.Target = this.SavePath;
             switch (t.fileExtension)
@@ -387,7 +387,7 @@ namespace MP4.tool
                     job.TempFile = Path.Combine(this.mf.PathTempMp4tool, Path.GetFileName(Path.ChangeExtension(t.file, t.formatExtensionFlvex)));
                     // The trailing backslash is trimmed because a backslash directly before a
                     // closing quote would escape that quote in Windows command-line parsing.
-                    job.Arguments = job.Arguments + string.Format(" -o -d \"{0}\" \"{1}\"", this.mf.PathTempMp4tool.TrimEnd(new char[] { '\\' }), t.file);
+                    job.Arguments += string.Format(" -o -d \"{0}\" \"{1}\"", this.mf.PathTempMp4tool.TrimEnd('\\'), t.file);
                     return job;
 
                 case ".ts":
@@ -397,21 +397,20 @@ namespace MP4.tool
                     {
                         job.Tool = this.mf.PathTsMuxer;
                         job.PTaskTempFile = Path.Combine(this.mf.PathTempMp4tool, Path.GetFileName(Path.ChangeExtension(Path.GetRandomFileName(), ".meta")));
-                        if (FollowingTask == null)
+                        if (writeMeta == null)
                         {
                             // Runs before the tool starts and writes the .meta file the tool is
                             // given. The first line holds fixed options; the second names the
                             // codec, the source file and the track.
-                            FollowingTask = delegate
+                            writeMeta = delegate
                             {
-                                StreamWriter writer1 = new StreamWriter(job.PTaskTempFile, false, Encoding.ASCII);
-                                object[] objArray1 = new object[] { t.codecId, t.file, t.id };
-                                writer1.WriteLine("MUXOPT --no-pcr-on-video-pid --new-audio-pes --demux --vbr --vbv-len=500");
-                                writer1.WriteLine(string.Format("{0}, \"{1}\", track={2}", objArray1));
-                                writer1.Close();
+                                StreamWriter writer = new StreamWriter(job.PTaskTempFile, false, Encoding.ASCII);
+                                writer.WriteLine("MUXOPT --no-pcr-on-video-pid --new-audio-pes --demux --vbr --vbv-len=500");
+                                writer.WriteLine(string.Format("{0}, \"{1}\", track={2}", t.codecId, t.file, t.id));
+                                writer.Close();
                             };
                         }
-                        job.PrecedingTask = FollowingTask;
+                        job.PrecedingTask = writeMeta;
                         // This is the name the job expects the tool to write. The source name is
                         // cut at its first '.', so "show.part1" with id 2 gives "show.track_2"
                         // plus the tsmux extension.
@@ -419,7 +418,7 @@ namespace MP4.tool
                         // TempFile is the same path with the general extension. The following task
                         // renames the file to it.
                         job.TempFile = Path.ChangeExtension(destFile, t.formatExtensionGen);
-                        job.Arguments = string.Format(" \"{0}\" \"{1}\"", job.PTaskTempFile, this.mf.PathTempMp4tool.TrimEnd(new char[] { '\\' }));
+                        job.Arguments = string.Format(" \"{0}\" \"{1}\"", job.PTaskTempFile, this.mf.PathTempMp4tool.TrimEnd('\\'));
                         // Runs after the tool. Any failure of the move, for example a missing
                         // file, is swallowed, so the job still completes.
                         job.FollowingTask = delegate
@@ -445,18 +444,18 @@ namespace MP4.tool
         /// </summary>
         public List<Job> GenerateCmdlnsDemux()
         {
-            List<Job> list = new List<Job>();
+            List<Job> jobs = new List<Job>();
             foreach (Track track in this.Ts)
             {
-                Job item = new Job();
-                Job.SubTask FollowingTask = null;
+                Job job = new Job();
+                Job.SubTask writeMeta = null;
                 switch (track.fileExtension)
                 {
                     case ".mp4":
                     case ".m4a":
                     case ".3gp":
                     case ".mov":
-                        item.Tool = this.mf.PathMp4box;
+                        job.Tool = this.mf.PathMp4box;
                         // For MP4-family sources the extract mode picks the switch. The track id
                         // goes into the output name, so "a.mp4" with id 2 in Raw mode gives
                         // "a_track2" plus its extension.
@@ -464,89 +463,89 @@ namespace MP4.tool
                         {
                             if (track.streamType != StreamType.Menu)
                             {
-                                item.Target = Path.Combine(track.savePath, track.fileNameWithoutExtension + "_track" + track.id + track.formatExtensionGen);
-                                item.Arguments = string.Format(" -raw {0} \"{1}\" -out \"{2}\"", track.id, track.file, item.Target);
+                                job.Target = Path.Combine(track.savePath, track.fileNameWithoutExtension + "_track" + track.id + track.formatExtensionGen);
+                                job.Arguments = string.Format(" -raw {0} \"{1}\" -out \"{2}\"", track.id, track.file, job.Target);
                             }
                             else
                             {
-                                item.Target = Path.Combine(track.savePath, track.fileNameWithoutExtension + "_chapters" + track.formatExtensionGen);
-                                item.Arguments = string.Format(" -dump-chap \"{0}\" -out \"{1}\"", track.file, item.Target);
+                                job.Target = Path.Combine(track.savePath, track.fileNameWithoutExtension + "_chapters" + track.formatExtensionGen);
+                                job.Arguments = string.Format(" -dump-chap \"{0}\" -out \"{1}\"", track.file, job.Target);
                             }
                         }
                         else if (track.extractMode == ExtractMode.Avi)
                         {
-                            item.Target = Path.Combine(track.savePath, track.fileNameWithoutExtension + "_track" + track.id + ".avi");
+                            job.Target = Path.Combine(track.savePath, track.fileNameWithoutExtension + "_track" + track.id + ".avi");
                             // TempFile is the same name without ".avi". Target holds the name that
                             // is passed to -out.
-                            item.TempFile = Path.Combine(track.savePath, track.fileNameWithoutExtension + "_track" + track.id);
-                            item.Arguments = string.Format(" -avi {0} \"{1}\" -out \"{2}\"", track.id, track.file, item.Target);
+                            job.TempFile = Path.Combine(track.savePath, track.fileNameWithoutExtension + "_track" + track.id);
+                            job.Arguments = string.Format(" -avi {0} \"{1}\" -out \"{2}\"", track.id, track.file, job.Target);
                         }
                         else if (track.extractMode == ExtractMode.Single)
                         {
-                            item.Target = Path.Combine(track.savePath, track.fileNameWithoutExtension + "_track" + track.id + ".mp4");
-                            item.Arguments = string.Format(" -single {0} \"{1}\" -out \"{2}\"", track.id, track.file, item.Target);
+                            job.Target = Path.Combine(track.savePath, track.fileNameWithoutExtension + "_track" + track.id + ".mp4");
+                            job.Arguments = string.Format(" -single {0} \"{1}\" -out \"{2}\"", track.id, track.file, job.Target);
                         }
                         else if (track.extractMode == ExtractMode.Srt)
                         {
-                            item.Target = Path.Combine(track.savePath, string.Format("{0}_track_{1}_text.srt", track.fileNameWithoutExtension, track.id));
+                            job.Target = Path.Combine(track.savePath, string.Format("{0}_track_{1}_text.srt", track.fileNameWithoutExtension, track.id));
                             // The tool writes to TempFile, a name without the track id. Target is
                             // the name that carries the id.
-                            item.TempFile = Path.Combine(track.savePath, track.fileNameWithoutExtension + "_track.srt");
-                            item.Arguments = string.Format(" -srt {0} \"{1}\" -out \"{2}\"", track.id, track.file, item.TempFile);
+                            job.TempFile = Path.Combine(track.savePath, track.fileNameWithoutExtension + "_track.srt");
+                            job.Arguments = string.Format(" -srt {0} \"{1}\" -out \"{2}\"", track.id, track.file, job.TempFile);
                         }
                         else if (track.extractMode == ExtractMode.Ttxt)
                         {
-                            item.Target = Path.Combine(track.savePath, string.Format("{0}_track_{1}_text.ttxt", track.fileNameWithoutExtension, track.id));
-                            item.TempFile = Path.Combine(track.savePath, track.fileNameWithoutExtension + "_track.ttxt");
-                            item.Arguments = string.Format(" -ttxt {0} \"{1}\" -out \"{2}\"", track.id, track.file, item.TempFile);
+                            job.Target = Path.Combine(track.savePath, string.Format("{0}_track_{1}_text.ttxt", track.fileNameWithoutExtension, track.id));
+                            job.TempFile = Path.Combine(track.savePath, track.fileNameWithoutExtension + "_track.ttxt");
+                            job.Arguments = string.Format(" -ttxt {0} \"{1}\" -out \"{2}\"", track.id, track.file, job.TempFile);
                         }
                         break;
 
                     case ".avi":
-                        item.Tool = this.mf.PathMp4box;
-                        item.Target = Path.Combine(track.savePath, track.fileNameWithoutExtension + track.formatExtensionGen);
+                        job.Tool = this.mf.PathMp4box;
+                        job.Target = Path.Combine(track.savePath, track.fileNameWithoutExtension + track.formatExtensionGen);
                         // For AVI, Target and TempFile are the same path.
-                        item.TempFile = item.Target;
-                        item.Arguments = string.Format(" -aviraw {0} \"{1}\" -out \"{2}\"", track.streamType.ToString().ToLower(), track.file, item.TempFile);
+                        job.TempFile = job.Target;
+                        job.Arguments = string.Format(" -aviraw {0} \"{1}\" -out \"{2}\"", track.streamType.ToString().ToLower(), track.file, job.TempFile);
                         break;
 
                     case ".mkv":
                     case ".mka":
                     case ".webm":
-                        item.Tool = this.mf.PathMkvextract;
+                        job.Tool = this.mf.PathMkvextract;
                         if (track.streamType == StreamType.Menu)
                         {
-                            item.Target = Path.Combine(track.savePath, track.fileNameWithoutExtension + "_chapters" + track.formatExtensionGen);
-                            item.Arguments = string.Format(" chapters \"{0}\" -s --redirect-output \"{1}\"", track.file, item.Target);
+                            job.Target = Path.Combine(track.savePath, track.fileNameWithoutExtension + "_chapters" + track.formatExtensionGen);
+                            job.Arguments = string.Format(" chapters \"{0}\" -s --redirect-output \"{1}\"", track.file, job.Target);
                         }
                         else if ((track.extractMode == ExtractMode.Raw) && ((track.format == "MPEG-4 Visual") || (track.format == "VC-1")))
                         {
-                            item.Target = Path.Combine(track.savePath, track.fileNameWithoutExtension + "_track" + track.id + track.formatExtensionGen);
+                            job.Target = Path.Combine(track.savePath, track.fileNameWithoutExtension + "_track" + track.id + track.formatExtensionGen);
                             // As in the temp demux, id "3" is passed as track 2. MPEG-4 Visual and
                             // VC-1 in Raw mode use --raw with the general extension.
-                            item.Arguments = string.Format(" tracks --raw \"{0}\" {1}:\"{2}\"", track.file, int.Parse(track.id) - 1, item.Target);
+                            job.Arguments = string.Format(" tracks --raw \"{0}\" {1}:\"{2}\"", track.file, int.Parse(track.id) - 1, job.Target);
                         }
                         else
                         {
-                            item.Target = Path.Combine(track.savePath, track.fileNameWithoutExtension + "_track" + track.id + track.formatExtensionMkvex);
-                            item.Arguments = string.Format(" tracks \"{0}\" {1}:\"{2}\"", track.file, int.Parse(track.id) - 1, item.Target);
+                            job.Target = Path.Combine(track.savePath, track.fileNameWithoutExtension + "_track" + track.id + track.formatExtensionMkvex);
+                            job.Arguments = string.Format(" tracks \"{0}\" {1}:\"{2}\"", track.file, int.Parse(track.id) - 1, job.Target);
                         }
                         break;
 
                     case ".flv":
-                        item.Tool = this.mf.PathFlvextract;
+                        job.Tool = this.mf.PathFlvextract;
                         if (track.streamType == StreamType.Video)
                         {
-                            item.Target = Path.Combine(track.savePath, Path.GetFileName(Path.ChangeExtension(track.file, track.formatExtensionFlvex)));
+                            job.Target = Path.Combine(track.savePath, Path.GetFileName(Path.ChangeExtension(track.file, track.formatExtensionFlvex)));
                             // flvextract names its output after the input, so Target is the input
                             // name with the flv extension inside savePath. The trailing backslash
                             // is trimmed for the reason given above.
-                            item.Arguments = string.Format(" -v -o -d \"{0}\" \"{1}\"", track.savePath.TrimEnd(new char[] { '\\' }), track.file);
+                            job.Arguments = string.Format(" -v -o -d \"{0}\" \"{1}\"", track.savePath.TrimEnd('\\'), track.file);
                         }
                         else if (track.streamType == StreamType.Audio)
                         {
-                            item.Target = Path.Combine(track.savePath, Path.GetFileName(Path.ChangeExtension(track.file, track.formatExtensionFlvex)));
-                            item.Arguments = string.Format(" -a -o -d \"{0}\" \"{1}\"", track.savePath.TrimEnd(new char[] { '\\' }), track.file);
+                            job.Target = Path.Combine(track.savePath, Path.GetFileName(Path.ChangeExtension(track.file, track.formatExtensionFlvex)));
+                            job.Arguments = string.Format(" -a -o -d \"{0}\" \"{1}\"", track.savePath.TrimEnd('\\'), track.file);
                         }
                         break;
 
@@ -554,16 +553,16 @@ namespace MP4.tool
                     // ends in "_converted".
                     case ".srt":
                     case ".ttxt":
-                        item.Tool = this.mf.PathMp4box;
+                        job.Tool = this.mf.PathMp4box;
                         if (track.extractMode == ExtractMode.Srt)
                         {
-                            item.Target = Path.Combine(track.savePath, track.fileNameWithoutExtension + "_converted.srt");
-                            item.Arguments = string.Format(" -srt \"{0}\" -out \"{1}\"", track.file, item.Target);
+                            job.Target = Path.Combine(track.savePath, track.fileNameWithoutExtension + "_converted.srt");
+                            job.Arguments = string.Format(" -srt \"{0}\" -out \"{1}\"", track.file, job.Target);
                         }
                         else if (track.extractMode == ExtractMode.Ttxt)
                         {
-                            item.Target = Path.Combine(track.savePath, track.fileNameWithoutExtension + "_converted.ttxt");
-                            item.Arguments = string.Format(" -ttxt \"{0}\" -out \"{1}\"", track.file, item.Target);
+                            job.Target = Path.Combine(track.savePath, track.fileNameWithoutExtension + "_converted.ttxt");
+                            job.Arguments = string.Format(" -ttxt \"{0}\" -out \"{1}\"", track.file, job.Target);
                         }
                         break;
 
@@ -572,37 +571,36 @@ namespace MP4.tool
                     case ".m2t":
                     case ".m2ts":
                         {
-                            item.Tool = this.mf.PathTsMuxer;
-                            item.PTaskTempFile = Path.Combine(this.mf.PathTempMp4tool, Path.GetFileName(Path.ChangeExtension(Path.GetRandomFileName(), ".meta")));
-                            if (FollowingTask == null)
+                            job.Tool = this.mf.PathTsMuxer;
+                            job.PTaskTempFile = Path.Combine(this.mf.PathTempMp4tool, Path.GetFileName(Path.ChangeExtension(Path.GetRandomFileName(), ".meta")));
+                            if (writeMeta == null)
                             {
-                                FollowingTask = delegate
+                                writeMeta = delegate
                                 {
-                                    StreamWriter writer1 = new StreamWriter(item.PTaskTempFile, false, Encoding.ASCII);
-                                    object[] objArray1 = new object[] { track.codecId, track.file, track.id };
-                                    writer1.WriteLine("MUXOPT --no-pcr-on-video-pid --new-audio-pes --demux --vbr --vbv-len=500");
-                                    writer1.WriteLine(string.Format("{0}, \"{1}\", track={2}", objArray1));
-                                    writer1.Close();
+                                    StreamWriter writer = new StreamWriter(job.PTaskTempFile, false, Encoding.ASCII);
+                                    writer.WriteLine("MUXOPT --no-pcr-on-video-pid --new-audio-pes --demux --vbr --vbv-len=500");
+                                    writer.WriteLine(string.Format("{0}, \"{1}\", track={2}", track.codecId, track.file, track.id));
+                                    writer.Close();
                                 };
                             }
-                            item.PrecedingTask = FollowingTask;
+                            job.PrecedingTask = writeMeta;
                             // Same naming as in the temp demux: the name is cut at its first '.',
                             // then ".track_" plus the id is added.
                             if (track.fileNameWithoutExtension.Contains("."))
                             {
-                                item.Target = Path.Combine(track.savePath, track.fileNameWithoutExtension.Remove(track.fileNameWithoutExtension.IndexOf('.'), track.fileNameWithoutExtension.Length - track.fileNameWithoutExtension.IndexOf('.')) + ".track_" + track.id + track.formatExtensionTsmux);
+                                job.Target = Path.Combine(track.savePath, track.fileNameWithoutExtension.Remove(track.fileNameWithoutExtension.IndexOf('.'), track.fileNameWithoutExtension.Length - track.fileNameWithoutExtension.IndexOf('.')) + ".track_" + track.id + track.formatExtensionTsmux);
                             }
                             else
                             {
-                                item.Target = Path.Combine(track.savePath, track.fileNameWithoutExtension + ".track_" + track.id + track.formatExtensionTsmux);
+                                job.Target = Path.Combine(track.savePath, track.fileNameWithoutExtension + ".track_" + track.id + track.formatExtensionTsmux);
                             }
-                            item.Arguments = string.Format(" \"{0}\" \"{1}\"", item.PTaskTempFile, track.savePath);
+                            job.Arguments = string.Format(" \"{0}\" \"{1}\"", job.PTaskTempFile, track.savePath);
                         }
                         break;
                 }
-                list.Add(item);
+                jobs.Add(job);
             }
-            return list;
+            return jobs;
         }
 
         /// <summary>
@@ -612,37 +610,37 @@ namespace MP4.tool
         /// </summary>
         public List<Job> GenerateCmdlnsSplit()
         {
-            List<Job> list = new List<Job>();
+            List<Job> jobs = new List<Job>();
             switch (this.SplMode)
             {
                 case SplitMode.Size:
                     {
-                        Job item = new Job();
-                        item.Tool = this.mf.PathMp4box;
-                        item.SplMode = this.SplMode;
-                        item.Target = string.Format("{0} (Split {1} MB parts)", this.File, this.SplitSize);
+                        Job job = new Job();
+                        job.Tool = this.mf.PathMp4box;
+                        job.SplMode = this.SplMode;
+                        job.Target = string.Format("{0} (Split {1} MB parts)", this.File, this.SplitSize);
                         // The raw field is passed, which is SplitSize times 1000. A SplitSize of
                         // 700 sends "-splits 700000".
-                        item.Arguments = string.Format(" -splits {0} \"{1}\"", this.splitSize, this.File);
-                        list.Add(item);
+                        job.Arguments = string.Format(" -splits {0} \"{1}\"", this.splitSize, this.File);
+                        jobs.Add(job);
                         break;
                     }
                 case SplitMode.TimeIndex:
                     try
                     {
-                        Job item = new Job();
-                        item.Tool = this.mf.PathMp4box;
-                        item.SplMode = this.SplMode;
+                        Job job = new Job();
+                        job.Tool = this.mf.PathMp4box;
+                        job.SplMode = this.SplMode;
                         // Only the first entry of splitTimes is used. A value without ':' is shown
                         // with "s" appended, such as "300s".
-                        item.Target = string.Format("{0} (Split {1} parts)", this.File, this.splitTimes[0].Contains(":") ? this.splitTimes[0] : (this.splitTimes[0] + "s"));
-                        item.Arguments = string.Format(" -split {0} \"{1}\"", this.GetSeconds(this.splitTimes[0]), this.File);
-                        list.Add(item);
+                        job.Target = string.Format("{0} (Split {1} parts)", this.File, this.splitTimes[0].Contains(":") ? this.splitTimes[0] : (this.splitTimes[0] + "s"));
+                        job.Arguments = string.Format(" -split {0} \"{1}\"", this.GetSeconds(this.splitTimes[0]), this.File);
+                        jobs.Add(job);
                     }
-                    catch (Exception exception1)
+                    catch (Exception ex)
                     {
-                        this.log.WriteLog(exception1.Message + "  Please check your parameters.", false);
-                        this.log.WriteStatus(exception1.Message + "  Please check your parameters.");
+                        this.log.WriteLog(ex.Message + "  Please check your parameters.", false);
+                        this.log.WriteStatus(ex.Message + "  Please check your parameters.");
                         return null;
                     }
                     break;
@@ -650,23 +648,23 @@ namespace MP4.tool
                 case SplitMode.TimeSpan:
                     try
                     {
-                        foreach (string str in this.splitTimes)
+                        foreach (string span in this.splitTimes)
                         {
-                            Job item = new Job();
-                            item.Tool = this.mf.PathMp4box;
-                            item.SplMode = this.SplMode;
+                            Job job = new Job();
+                            job.Tool = this.mf.PathMp4box;
+                            job.SplMode = this.SplMode;
                             // Each entry must have the form "start-end". An entry with no '-' has
                             // no [1] element, so it throws and the method returns null.
-                            string[] strArray = str.Split(new char[] { '-' });
-                            item.Target = Path.Combine(this.SavePath, string.Format("{0}_{1}s-{2}s{3}", new object[] { this.FileNameWithoutExtension, this.GetSeconds(strArray[0]), this.GetSeconds(strArray[1]), this.Extension }));
-                            item.Arguments = string.Format(" -splitx {0}:{1} \"{2}\" -out \"{3}\"", new object[] { this.GetSeconds(strArray[0]), this.GetSeconds(strArray[1]), this.File, item.Target });
-                            list.Add(item);
+                            string[] range = span.Split('-');
+                            job.Target = Path.Combine(this.SavePath, string.Format("{0}_{1}s-{2}s{3}", this.FileNameWithoutExtension, this.GetSeconds(range[0]), this.GetSeconds(range[1]), this.Extension));
+                            job.Arguments = string.Format(" -splitx {0}:{1} \"{2}\" -out \"{3}\"", this.GetSeconds(range[0]), this.GetSeconds(range[1]), this.File, job.Target);
+                            jobs.Add(job);
                         }
                     }
-                    catch (Exception exception3)
+                    catch (Exception ex)
                     {
-                        this.log.WriteLog(exception3.Message + "  Please check your parameters.", false);
-                        this.log.WriteStatus(exception3.Message + "  Please check your parameters.");
+                        this.log.WriteLog(ex.Message + "  Please check your parameters.", false);
+                        this.log.WriteStatus(ex.Message + "  Please check your parameters.");
                         return null;
                     }
                     break;
@@ -678,27 +676,27 @@ namespace MP4.tool
                     string startTime = "0";
                     try
                     {
-                        foreach (string str2 in this.splitTimes)
+                        foreach (string stamp in this.splitTimes)
                         {
-                            Job item = new Job();
-                            item.Tool = this.mf.PathMp4box;
-                            item.SplMode = this.SplMode;
-                            item.Target = Path.Combine(this.SavePath, string.Format("{0}_{1}s-{2}s{3}", new object[] { this.FileNameWithoutExtension, this.GetSeconds(startTime), this.GetSeconds(str2), this.Extension }));
-                            item.Arguments = string.Format(" -splitx {0}:{1} \"{2}\" -out \"{3}\"", new object[] { this.GetSeconds(startTime), this.GetSeconds(str2), this.File, item.Target });
-                            startTime = str2;
-                            list.Add(item);
+                            Job job = new Job();
+                            job.Tool = this.mf.PathMp4box;
+                            job.SplMode = this.SplMode;
+                            job.Target = Path.Combine(this.SavePath, string.Format("{0}_{1}s-{2}s{3}", this.FileNameWithoutExtension, this.GetSeconds(startTime), this.GetSeconds(stamp), this.Extension));
+                            job.Arguments = string.Format(" -splitx {0}:{1} \"{2}\" -out \"{3}\"", this.GetSeconds(startTime), this.GetSeconds(stamp), this.File, job.Target);
+                            startTime = stamp;
+                            jobs.Add(job);
                         }
-                        Job item1 = new Job();
-                        item1.Tool = this.mf.PathMp4box;
-                        item1.SplMode = this.SplMode;
-                        item1.Target = Path.Combine(this.SavePath, string.Format("{0}_{1}s-{2}s{3}", new object[] { this.FileNameWithoutExtension, this.GetSeconds(startTime), this.GetSeconds(this.Duration), this.Extension }));
-                        item1.Arguments = string.Format(" -splitx {0}:{1} \"{2}\" -out \"{3}\"", new object[] { this.GetSeconds(startTime), this.GetSeconds(this.Duration), this.File, item1.Target });
-                        list.Add(item1);
+                        Job lastJob = new Job();
+                        lastJob.Tool = this.mf.PathMp4box;
+                        lastJob.SplMode = this.SplMode;
+                        lastJob.Target = Path.Combine(this.SavePath, string.Format("{0}_{1}s-{2}s{3}", this.FileNameWithoutExtension, this.GetSeconds(startTime), this.GetSeconds(this.Duration), this.Extension));
+                        lastJob.Arguments = string.Format(" -splitx {0}:{1} \"{2}\" -out \"{3}\"", this.GetSeconds(startTime), this.GetSeconds(this.Duration), this.File, lastJob.Target);
+                        jobs.Add(lastJob);
                     }
-                    catch (Exception exception2)
+                    catch (Exception ex)
                     {
-                        this.log.WriteLog(exception2.Message + "  Please check your parameters.", false);
-                        this.log.WriteStatus(exception2.Message + "  Please check your parameters.");
+                        this.log.WriteLog(ex.Message + "  Please check your parameters.", false);
+                        this.log.WriteStatus(ex.Message + "  Please check your parameters.");
                         return null;
                     }
                     break;
@@ -710,28 +708,28 @@ namespace MP4.tool
                     {
                         for (int i = 0; i < this.Chaps.Length; i++)
                         {
-                            Job item = new Job();
-                            item.Tool = this.mf.PathMp4box;
-                            item.SplMode = this.SplMode;
+                            Job job = new Job();
+                            job.Tool = this.mf.PathMp4box;
+                            job.SplMode = this.SplMode;
                             // Element [1] of each chapter is its start. A piece ends where the
                             // next chapter starts, and the last chapter ends at Duration.
-                            item.Target = Path.Combine(this.SavePath, string.Format("{0}_{1}s-{2}s{3}", new object[] { this.FileNameWithoutExtension, this.GetSeconds(this.Chaps[i][1]), (i == (this.Chaps.Length - 1)) ? this.GetSeconds(this.Duration) : this.GetSeconds(this.Chaps[i + 1][1]), this.Extension }));
-                            item.Arguments = string.Format(" -splitx {0}:{1} \"{2}\" -out \"{3}\"", new object[] { this.GetSeconds(this.Chaps[i][1]), (i == (this.Chaps.Length - 1)) ? this.GetSeconds(this.Duration) : this.GetSeconds(this.Chaps[i + 1][1]), this.File, item.Target });
-                            list.Add(item);
+                            job.Target = Path.Combine(this.SavePath, string.Format("{0}_{1}s-{2}s{3}", this.FileNameWithoutExtension, this.GetSeconds(this.Chaps[i][1]), (i == (this.Chaps.Length - 1)) ? this.GetSeconds(this.Duration) : this.GetSeconds(this.Chaps[i + 1][1]), this.Extension));
+                            job.Arguments = string.Format(" -splitx {0}:{1} \"{2}\" -out \"{3}\"", this.GetSeconds(this.Chaps[i][1]), (i == (this.Chaps.Length - 1)) ? this.GetSeconds(this.Duration) : this.GetSeconds(this.Chaps[i + 1][1]), this.File, job.Target);
+                            jobs.Add(job);
                         }
                     }
                     else
                     {
-                        Job item = new Job();
-                        item.Tool = this.mf.PathMp4box;
-                        item.SplMode = this.SplMode;
-                        item.Target = Path.Combine(this.SavePath, string.Format("{0}_{1}s-{2}s{3}", new object[] { this.FileNameWithoutExtension, this.GetSeconds(this.Chaps[this.SelectedChapterIndex - 1][1]), (this.SelectedChapterIndex == this.Chaps.Length) ? this.GetSeconds(this.Duration) : this.GetSeconds(this.Chaps[this.SelectedChapterIndex][1]), this.Extension }));
-                        item.Arguments = string.Format(" -splitx {0}:{1} \"{2}\" -out \"{3}\"", new object[] { this.GetSeconds(this.Chaps[this.SelectedChapterIndex - 1][1]), (this.SelectedChapterIndex == this.Chaps.Length) ? this.GetSeconds(this.Duration) : this.GetSeconds(this.Chaps[this.SelectedChapterIndex][1]), this.File, item.Target });
-                        list.Add(item);
+                        Job job = new Job();
+                        job.Tool = this.mf.PathMp4box;
+                        job.SplMode = this.SplMode;
+                        job.Target = Path.Combine(this.SavePath, string.Format("{0}_{1}s-{2}s{3}", this.FileNameWithoutExtension, this.GetSeconds(this.Chaps[this.SelectedChapterIndex - 1][1]), (this.SelectedChapterIndex == this.Chaps.Length) ? this.GetSeconds(this.Duration) : this.GetSeconds(this.Chaps[this.SelectedChapterIndex][1]), this.Extension));
+                        job.Arguments = string.Format(" -splitx {0}:{1} \"{2}\" -out \"{3}\"", this.GetSeconds(this.Chaps[this.SelectedChapterIndex - 1][1]), (this.SelectedChapterIndex == this.Chaps.Length) ? this.GetSeconds(this.Duration) : this.GetSeconds(this.Chaps[this.SelectedChapterIndex][1]), this.File, job.Target);
+                        jobs.Add(job);
                     }
                     break;
             }
-            return list;
+            return jobs;
         }
 
         /// <summary>
@@ -759,17 +757,17 @@ namespace MP4.tool
         /// </summary>
         public List<Job> GenerateCmdlnsCat(string[] files)
         {
-            Job item = new Job();
-            List<Job> list = new List<Job>();
-            item.Target = this.SavePath;
-            item.Tool = this.mf.PathMp4box;
-            foreach (string str in files)
+            Job job = new Job();
+            List<Job> jobs = new List<Job>();
+            job.Target = this.SavePath;
+            job.Tool = this.mf.PathMp4box;
+            foreach (string file in files)
             {
-                item.Arguments = item.Arguments + string.Format(" -cat \"{0}\"", str);
+                job.Arguments += string.Format(" -cat \"{0}\"", file);
             }
-            item.Arguments = item.Arguments + " -new";
-            list.Add(item);
-            return list;
+            job.Arguments += " -new";
+            jobs.Add(job);
+            return jobs;
         }
 
         /// <summary>
@@ -778,81 +776,81 @@ namespace MP4.tool
         /// </summary>
         public List<Job> GenerateCmdlnsMuxLsmash(bool allowRemuxer)
         {
-            List<Job> list = new List<Job>();
-            Job item = new Job();
-            string str = string.Empty;
-            bool flag = true;
+            List<Job> jobs = new List<Job>();
+            Job job = new Job();
+            string args = string.Empty;
+            bool remuxable = true;
             if (!string.IsNullOrWhiteSpace(this.CmdOptions))
             {
-                str = str + " " + this.CmdOptions;
+                args += " " + this.CmdOptions;
             }
             foreach (Track track in this.Ts)
             {
                 if (((track.streamType == StreamType.Video) || (track.streamType == StreamType.Audio)) && !track.canUseLsmashRemuxer)
                 {
-                    flag = false;
+                    remuxable = false;
                 }
             }
             // Remuxer path. Tracks that come one after another from the same file share a single
             // -i, and each one adds its own "?id:options".
-            if (flag && allowRemuxer)
+            if (remuxable && allowRemuxer)
             {
                 string path = string.Empty;
-                List<int> list2 = new List<int>();
+                List<int> usedIds = new List<int>();
                 for (int i = 0; i < this.Ts.Count; i++)
                 {
                     if (this.Ts[i].streamType == StreamType.Menu)
                     {
                         if (this.Ts[i].extractForLsmash)
                         {
-                            list.Add(this.GenerateCmdlnDemuxTemp(this.Ts[i]));
-                            str = str + string.Format(" --chapter \"{0}\"", list[list.Count - 1].TempFile);
+                            jobs.Add(this.GenerateCmdlnDemuxTemp(this.Ts[i]));
+                            args += string.Format(" --chapter \"{0}\"", jobs[jobs.Count - 1].TempFile);
                         }
                         else
                         {
-                            str = str + string.Format(" --chapter \"{0}\"", this.Ts[i].file);
+                            args += string.Format(" --chapter \"{0}\"", this.Ts[i].file);
                         }
                     }
                     else
                     {
-                        string str2 = string.Empty;
+                        string options = string.Empty;
                         if (!string.IsNullOrEmpty(this.Ts[i].lang))
                         {
-                            str2 = str2 + string.Format("language={0},", this.Ts[i].lang);
+                            options += string.Format("language={0},", this.Ts[i].lang);
                         }
                         if (!string.IsNullOrEmpty(this.Ts[i].title))
                         {
                             // Commas and colons separate the options, so they become '.' inside
                             // the title. Quotes become apostrophes.
-                            str2 = str2 + string.Format("handler=\"{0}\",", this.Ts[i].title.Replace(',', '.').Replace(':', '.').Replace('"', '\''));
+                            options += string.Format("handler=\"{0}\",", this.Ts[i].title.Replace(',', '.').Replace(':', '.').Replace('"', '\''));
                         }
                         if (!string.IsNullOrEmpty(this.Ts[i].delay) && (this.Ts[i].delay != "0"))
                         {
-                            str2 = str2 + string.Format("seek={0},", this.Ts[i].delay);
+                            options += string.Format("seek={0},", this.Ts[i].delay);
                         }
                         // Drops the trailing separator that each option adds.
-                        str2 = str2.TrimEnd(new char[] { '?', ',' });
+                        options = options.TrimEnd('?', ',');
                         // path holds the previous track's file only while that track had a next
                         // track from the same file. In that case the options attach to the
                         // existing -i.
                         if (this.Ts[i].file == path)
                         {
-                            if (!string.IsNullOrWhiteSpace(str2))
+                            if (!string.IsNullOrWhiteSpace(options))
                             {
-                                str = str + string.Format("?{0}:{1}", this.Ts[i].id, str2);
+                                args += string.Format("?{0}:{1}", this.Ts[i].id, options);
                             }
                         }
-                        else if (!string.IsNullOrWhiteSpace(str2))
+                        else if (!string.IsNullOrWhiteSpace(options))
                         {
-                            str = str + string.Format(" -i \"{0}\"?{1}:{2}", this.Ts[i].file, this.Ts[i].id, str2);
+                            args += string.Format(" -i \"{0}\"?{1}:{2}", this.Ts[i].file, this.Ts[i].id, options);
                         }
                         else
                         {
-                            str = str + string.Format(" -i \"{0}\"", this.Ts[i].file);
+                            args += string.Format(" -i \"{0}\"", this.Ts[i].file);
                         }
                         // Records which ids of this file were used, so the rest can be removed
                         // once the file's group ends.
-                        list2.Add(int.Parse(this.Ts[i].id));
+                        usedIds.Add(int.Parse(this.Ts[i].id));
                         try
                         {
                             // A group ends when the next track comes from another file. The last
@@ -871,31 +869,31 @@ namespace MP4.tool
                             // added.
                             for (int j = 1; j <= this.Ts[i].countVisual; j++)
                             {
-                                if (!list2.Contains(j))
+                                if (!usedIds.Contains(j))
                                 {
-                                    str = str + string.Format("?{0}:remove", j);
+                                    args += string.Format("?{0}:remove", j);
                                 }
                             }
-                            list2.Clear();
+                            usedIds.Clear();
                             path = string.Empty;
                         }
                     }
                 }
-                item.Tool = this.mf.PathLsmashRemuxer;
+                job.Tool = this.mf.PathLsmashRemuxer;
             }
             else
             {
                 if (!string.IsNullOrEmpty(this.CodecId))
                 {
-                    str = str + string.Format(" --file-format \"{0}\"", this.CodecId);
+                    args += string.Format(" --file-format \"{0}\"", this.CodecId);
                 }
                 if (!string.IsNullOrWhiteSpace(this.CopyRight))
                 {
-                    str = str + string.Format(" --copyright-notice \"{0}\"", this.CopyRight.Replace('"', '\''));
+                    args += string.Format(" --copyright-notice \"{0}\"", this.CopyRight.Replace('"', '\''));
                 }
                 if (!string.IsNullOrWhiteSpace(this.TagsCmndlnLsmash))
                 {
-                    str = str + this.TagsCmndlnLsmash;
+                    args += this.TagsCmndlnLsmash;
                 }
                 foreach (Track track in this.Ts)
                 {
@@ -903,12 +901,12 @@ namespace MP4.tool
                     {
                         if (track.extractForLsmash)
                         {
-                            list.Add(this.GenerateCmdlnDemuxTemp(track));
-                            str = str + string.Format(" --chapter \"{0}\"", list[list.Count - 1].TempFile);
+                            jobs.Add(this.GenerateCmdlnDemuxTemp(track));
+                            args += string.Format(" --chapter \"{0}\"", jobs[jobs.Count - 1].TempFile);
                         }
                         else
                         {
-                            str = str + string.Format(" --chapter \"{0}\"", track.file);
+                            args += string.Format(" --chapter \"{0}\"", track.file);
                         }
                     }
                     else
@@ -918,49 +916,49 @@ namespace MP4.tool
                         // remuxed.
                         if (track.extractForLsmash || track.canUseLsmashRemuxer)
                         {
-                            list.Add(this.GenerateCmdlnDemuxTemp(track));
-                            str = str + string.Format(" -i \"{0}\"?", list[list.Count - 1].TempFile);
+                            jobs.Add(this.GenerateCmdlnDemuxTemp(track));
+                            args += string.Format(" -i \"{0}\"?", jobs[jobs.Count - 1].TempFile);
                         }
                         else
                         {
-                            str = str + string.Format(" -i \"{0}\"?", track.file);
+                            args += string.Format(" -i \"{0}\"?", track.file);
                         }
                         if (!string.IsNullOrEmpty(track.lang))
                         {
-                            str = str + string.Format("language={0},", track.lang);
+                            args += string.Format("language={0},", track.lang);
                         }
                         if (!string.IsNullOrEmpty(track.title))
                         {
-                            str = str + string.Format("handler=\"{0}\",", track.title.Replace(',', '.').Replace(':', '.').Replace('"', '\''));
+                            args += string.Format("handler=\"{0}\",", track.title.Replace(',', '.').Replace(':', '.').Replace('"', '\''));
                         }
                         if (!string.IsNullOrEmpty(track.delay) && (track.delay != "0"))
                         {
                             // Here the delay is passed as encoder-delay, while the remuxer path
                             // uses seek.
-                            str = str + string.Format("encoder-delay={0},", track.delay);
+                            args += string.Format("encoder-delay={0},", track.delay);
                         }
                         if (!string.IsNullOrEmpty(track.fps))
                         {
                             // The rate is given as a fraction over 1000 and rounded to a whole
                             // number. "23.976" becomes "23976/1000".
-                            str = str + string.Format("fps={0:f0}/1000,", float.Parse(track.fps, CultureInfo.InvariantCulture) * 1000f);
+                            args += string.Format("fps={0:f0}/1000,", float.Parse(track.fps, CultureInfo.InvariantCulture) * 1000f);
                         }
                         if (track.he_aac)
                         {
-                            str = str + "sbr";
+                            args += "sbr";
                         }
                         // Drops a trailing comma, or a bare '?' when the track had no options.
-                        str = str.TrimEnd(new char[] { '?', ',' });
+                        args = args.TrimEnd('?', ',');
                     }
                 }
-                item.Tool = this.mf.PathLsmashMuxer;
+                job.Tool = this.mf.PathLsmashMuxer;
             }
             // The output path is not written into Arguments. It is carried in Target.
-            str = str + " -o";
-            item.Target = this.SavePath;
-            item.Arguments = str;
-            list.Add(item);
-            return list;
+            args += " -o";
+            job.Target = this.SavePath;
+            job.Arguments = args;
+            jobs.Add(job);
+            return jobs;
         }
 
         public List<Track> Ts
@@ -1085,16 +1083,16 @@ namespace MP4.tool
         {
             get
             {
-                string str = "";
-                foreach (string str2 in this.splitTimes)
+                string joined = "";
+                foreach (string time in this.splitTimes)
                 {
-                    str = str + str2 + ",";
+                    joined += time + ",";
                 }
-                return str.TrimEnd(new char[] { ',' });
+                return joined.TrimEnd(',');
             }
             set
             {
-                this.splitTimes = value.Split(new char[] { ',' });
+                this.splitTimes = value.Split(',');
             }
         }
 
