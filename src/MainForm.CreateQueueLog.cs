@@ -69,9 +69,9 @@ namespace MP4.tool {
 				if (!Log.Short) {
 					ToolStripMenuItemLogTbToggleClicked(sender, e);
 				}
-				bw.DoWork += new DoWorkEventHandler(bwADoWork);
-				bw.ProgressChanged += new ProgressChangedEventHandler(bwAProgressChanged);
-				bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bwARunWorkerCompleted);
+				bw.DoWork += new DoWorkEventHandler(bwSingleDoWork);
+				bw.ProgressChanged += new ProgressChangedEventHandler(bwSingleProgressChanged);
+				bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bwSingleRunWorkerCompleted);
 				bw.RunWorkerAsync(Mode.Mux);
 			}
 			else {
@@ -94,7 +94,7 @@ namespace MP4.tool {
 				if (File.Exists(tmpQJ.Target)) {
 					tmpQJ.Status = JobStatus.OnDisc;
 				}
-				else if (JobQueue.Exists(tmpQJ2 => (tmpQJ2.Target == tmpQJ.Target))) {
+				else if (JobQueue.Exists(j => (j.Target == tmpQJ.Target))) {
 					tmpQJ.Status = JobStatus.InJobqueue;
 				}
 				JobQueue.Add(tmpQJ);
@@ -124,12 +124,12 @@ namespace MP4.tool {
 				HideCheckBox(treeViewCreate, tn);
 			}
 			else if (tn.Level == 1) {
-				int indexToME = tn.Parent.Index;
-				Track t2moveUp = dfs[indexToME].Ts[indexSelected];
-				dfs[indexToME].Ts.Remove(t2moveUp);
-				treeViewCreate.Nodes[indexToME].Nodes.Remove(tn);
-				dfs[indexToME].Ts.Insert(indexSelected - 1, t2moveUp);
-				treeViewCreate.Nodes[indexToME].Nodes.Insert(indexSelected - 1, tn);
+				int indexParent = tn.Parent.Index;
+				Track t2moveUp = dfs[indexParent].Ts[indexSelected];
+				dfs[indexParent].Ts.Remove(t2moveUp);
+				treeViewCreate.Nodes[indexParent].Nodes.Remove(tn);
+				dfs[indexParent].Ts.Insert(indexSelected - 1, t2moveUp);
+				treeViewCreate.Nodes[indexParent].Nodes.Insert(indexSelected - 1, tn);
 			}
 			treeViewCreate.SelectedNode = tn;
 			treeViewCreate.Focus();
@@ -141,20 +141,20 @@ namespace MP4.tool {
 			int indexSelected = tn.Index;
 			treeViewCreate.BeginUpdate();
 			if (tn.Level == 0) {
-				DestFileSettings dfs2moveUp = dfs[indexSelected];
-				dfs.Remove(dfs2moveUp);
+				DestFileSettings dfs2moveDown = dfs[indexSelected];
+				dfs.Remove(dfs2moveDown);
 				treeViewCreate.Nodes.Remove(tn);
-				dfs.Insert(indexSelected + 1, dfs2moveUp);
+				dfs.Insert(indexSelected + 1, dfs2moveDown);
 				treeViewCreate.Nodes.Insert(indexSelected + 1, tn);
 				HideCheckBox(treeViewCreate, tn);
 			}
 			else if (tn.Level == 1) {
-				int indexToME = tn.Parent.Index;
-				Track t2moveUp = dfs[indexToME].Ts[indexSelected];
-				dfs[indexToME].Ts.Remove(t2moveUp);
-				treeViewCreate.Nodes[indexToME].Nodes.Remove(tn);
-				dfs[indexToME].Ts.Insert(indexSelected + 1, t2moveUp);
-				treeViewCreate.Nodes[indexToME].Nodes.Insert(indexSelected + 1, tn);
+				int indexParent = tn.Parent.Index;
+				Track t2moveDown = dfs[indexParent].Ts[indexSelected];
+				dfs[indexParent].Ts.Remove(t2moveDown);
+				treeViewCreate.Nodes[indexParent].Nodes.Remove(tn);
+				dfs[indexParent].Ts.Insert(indexSelected + 1, t2moveDown);
+				treeViewCreate.Nodes[indexParent].Nodes.Insert(indexSelected + 1, tn);
 			}
 			treeViewCreate.SelectedNode = tn;
 			treeViewCreate.Focus();
@@ -250,8 +250,7 @@ namespace MP4.tool {
 		void LinkLblMuxMp4DragDrop(object sender, DragEventArgs e) {
 			// Check for FileDrop
 			if (e.Data.GetDataPresent(DataFormats.FileDrop)) {
-				String[] temp = (String[]) e.Data.GetData(DataFormats.FileDrop);
-				MuxAll(temp);
+				MuxAll((String[]) e.Data.GetData(DataFormats.FileDrop));
 			}
 		}
 
@@ -268,7 +267,7 @@ namespace MP4.tool {
 				return;
 			}
 			Log.WriteStatus(String.Empty);
-			int evenFileNo = 0;
+			int fileNo = 0;
 			String savePath = String.Empty;
 			fi = new List <FileInfos>();
 			List<DestFileSettings> muxDfs = new List<DestFileSettings>();
@@ -288,7 +287,7 @@ namespace MP4.tool {
 				for (int i = 0; i < muxDfs.Count; i++) {
 					savePath = Path.ChangeExtension(muxDfs[i].File, ".mp4");
 					while (File.Exists(savePath) || muxDfs.Exists(d => d.SavePath == savePath) || JobQueue.Exists(j => j.Target == savePath)) {
-						savePath = Path.Combine(Path.GetDirectoryName(muxDfs[i].File), String.Concat(Path.GetFileNameWithoutExtension(muxDfs[i].File), "_", (evenFileNo++).ToString(), ".mp4"));
+						savePath = Path.Combine(Path.GetDirectoryName(muxDfs[i].File), String.Concat(Path.GetFileNameWithoutExtension(muxDfs[i].File), "_", (fileNo++).ToString(), ".mp4"));
 					}
 					muxDfs[i].SavePath = savePath;
 				}
@@ -353,9 +352,9 @@ namespace MP4.tool {
 				if (!Log.Short) {
 					ToolStripMenuItemLogTbToggleClicked(sender, e);
 				}
-				bw.DoWork += new DoWorkEventHandler(bwBDoWork);
-				bw.ProgressChanged += new ProgressChangedEventHandler(bwBProgressChanged);
-				bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bwBRunWorkerCompleted);
+				bw.DoWork += new DoWorkEventHandler(bwQueueDoWork);
+				bw.ProgressChanged += new ProgressChangedEventHandler(bwQueueProgressChanged);
+				bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bwQueueRunWorkerCompleted);
 				bw.RunWorkerAsync(Mode.JobQueue);
 			}
 			else {
@@ -443,11 +442,11 @@ namespace MP4.tool {
 			for (int i = 0; i < tc.TabPages.Count; i++) {
 				TabPage t = tc.TabPages[i];
 				Rectangle r = tc.GetTabRect(i);
-				Point p_ = tc.PointToClient(p);
-				if (p_.Y >= 0 & p_.Y <= 22) {
-					p_.Y = 10;
+				Point pClient = tc.PointToClient(p);
+				if (pClient.Y >= 0 & pClient.Y <= 22) {
+					pClient.Y = 10;
 				}
-				if (r.Contains(p_)) {
+				if (r.Contains(pClient)) {
 					return t;
 				}
 			}
@@ -462,8 +461,7 @@ namespace MP4.tool {
 
 		void GetVersionMediaInfo() {
 			if (File.Exists(PathMediaInfoLib)) {
-				MediaInfoLib.MediaInfo tmpMI = new MediaInfoLib.MediaInfo();
-				Log.WriteLog(String.Format("[found]: {0}", tmpMI.Option("Info_Version")), false);
+				Log.WriteLog(String.Format("[found]: {0}", new MediaInfoLib.MediaInfo().Option("Info_Version")), false);
 			}
 			else {
 				Log.WriteLog("[not found]: mediainfo.dll", false);
@@ -488,7 +486,7 @@ namespace MP4.tool {
 			if (File.Exists(PathMkvextract)) {
 				this.Proc.SetupProcess(PathMkvextract, "-V");
 				this.Proc.StartProcessStdOut();
-				Log.WriteLog(String.Format("[found]: {0}", this.Proc.StdOut.TrimEnd(new Char[0])), false);
+				Log.WriteLog(String.Format("[found]: {0}", this.Proc.StdOut.TrimEnd()), false);
 			}
 			else {
 				Log.WriteLog("[not found]: mkvextract.exe", false);

@@ -244,9 +244,9 @@ namespace MP4.tool
 				// Handlers are added on each start; bw is shared with the split start, which adds
 				// its own set, so whatever removes these on completion must run before the next
 				// start or each event fires more than once.
-				bw.DoWork += new DoWorkEventHandler(bwBDoWork);
-				bw.ProgressChanged += new ProgressChangedEventHandler(bwBProgressChanged);
-				bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bwBRunWorkerCompleted);
+				bw.DoWork += new DoWorkEventHandler(bwQueueDoWork);
+				bw.ProgressChanged += new ProgressChangedEventHandler(bwQueueProgressChanged);
+				bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bwQueueRunWorkerCompleted);
 				bw.RunWorkerAsync(Mode.Demux);
 				return;
 			}
@@ -289,12 +289,12 @@ namespace MP4.tool
 				foreach (DestFileSettings dfTemp in dfEx)
 				{
 					jl = dfTemp.GenerateCmdlnsDemux();
-					foreach (Job jlTemp in jl)
+					foreach (Job job in jl)
 					{
-						jlTemp.PrepareArguments();
+						job.PrepareArguments();
 						// The tool path is quoted so that paths with spaces survive when the line
 						// is pasted into a shell; FinalArgument is appended with no separator.
-						clipboard += "\"" + jlTemp.Tool + "\"" + jlTemp.FinalArgument;
+						clipboard += "\"" + job.Tool + "\"" + job.FinalArgument;
 						clipboard += "\n";
 					}
 				}
@@ -420,32 +420,32 @@ namespace MP4.tool
 				return;
 			}
 			JobList jlt;
-      foreach (DestFileSettings dfs in dfTemp)
+      foreach (DestFileSettings dfTrack in dfTemp)
       {
         if (asMp4)
         {
           // For example, track 2 of "movie.mp4" becomes "movie_track2.m4a" in the same directory.
-          dfs.SavePath = Path.Combine(dfs.Ts[0].fileDirectory, string.Format("{0}_track{1}.m4a", dfs.Ts[0].fileNameWithoutExtension, dfs.Ts[0].id));
+          dfTrack.SavePath = Path.Combine(dfTrack.Ts[0].fileDirectory, string.Format("{0}_track{1}.m4a", dfTrack.Ts[0].fileNameWithoutExtension, dfTrack.Ts[0].id));
           // MP4Box is preferred; L-Smash is used only when MP4Box can't take the track, and a
           // track neither supports is logged and skipped without stopping the others.
-          if (dfs.Ts[0].isSupportedMp4box)
+          if (dfTrack.Ts[0].isSupportedMp4box)
           {
-            jlt = new JobList(dfs.GenerateCmdlinesMuxMp4box());
+            jlt = new JobList(dfTrack.GenerateCmdlinesMuxMp4box());
           }
-          else if (dfs.Ts[0].isSupportedLsmash)
+          else if (dfTrack.Ts[0].isSupportedLsmash)
           {
-            jlt = new JobList(dfs.GenerateCmdlnsMuxLsmash(true));
+            jlt = new JobList(dfTrack.GenerateCmdlnsMuxLsmash(true));
           }
           else
           {
-            Log.WriteStatus(string.Format("[ExtractAudio]: Track {0} ({1}) not supported.", dfs.Ts[0].id, dfs.Ts[0].format));
-            Log.WriteLog(string.Format("[ExtractAudio]: Track {0} ({1}) in file \"{2}\" not supported by MP4Box nor L-Smash.", dfs.Ts[0].id, dfs.Ts[0].format, dfs.FileName), false);
+            Log.WriteStatus(string.Format("[ExtractAudio]: Track {0} ({1}) not supported.", dfTrack.Ts[0].id, dfTrack.Ts[0].format));
+            Log.WriteLog(string.Format("[ExtractAudio]: Track {0} ({1}) in file \"{2}\" not supported by MP4Box nor L-Smash.", dfTrack.Ts[0].id, dfTrack.Ts[0].format, dfTrack.FileName), false);
             continue;
           }
         }
         else
         {
-          jlt = new JobList(dfs.GenerateCmdlnsDemux());
+          jlt = new JobList(dfTrack.GenerateCmdlnsDemux());
         }
 
         // Jobs are queued even when their target exists on disk or is already queued; the status
@@ -662,9 +662,9 @@ namespace MP4.tool
 				{
 					ToolStripMenuItemLogTbToggleClicked(sender, e);
 				}
-				bw.DoWork += new DoWorkEventHandler(bwADoWork);
-				bw.ProgressChanged += new ProgressChangedEventHandler(bwAProgressChanged);
-				bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bwARunWorkerCompleted);
+				bw.DoWork += new DoWorkEventHandler(bwSingleDoWork);
+				bw.ProgressChanged += new ProgressChangedEventHandler(bwSingleProgressChanged);
+				bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bwSingleRunWorkerCompleted);
 				bw.RunWorkerAsync(Mode.Split);
 				return;
 			}
@@ -698,10 +698,10 @@ namespace MP4.tool
 				List<Job> jl = dfsSplit[listViewSplit.SelectedIndices[0]].GenerateCmdlnsSplit();
 				if (jl == null) return;
 				string clipboard = string.Empty;
-				foreach (Job jlTemp in jl)
+				foreach (Job job in jl)
 				{
-					jlTemp.PrepareArguments();
-					clipboard += "\"" + jlTemp.Tool + "\"" + jlTemp.FinalArgument;
+					job.PrepareArguments();
+					clipboard += "\"" + job.Tool + "\"" + job.FinalArgument;
 					clipboard += Environment.NewLine;
 				}
 				try

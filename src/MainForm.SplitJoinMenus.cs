@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using System.ComponentModel;
-using MP4;
 
 namespace MP4.tool
 {
@@ -282,7 +281,7 @@ namespace MP4.tool
 
         private void AddFilesCat(string[] files)
         {
-            int saveOut = 0;
+            int fileNo = 0;
 
             // fi is only a scratch list for this call and is set back to null at the end. dfsCat
             // keeps the accepted files and grows across calls until it is cleared.
@@ -339,7 +338,7 @@ namespace MP4.tool
                            JobQueue.Exists(j => j.Target == this.SaveFileCat))
                     {
                         this.SaveFileCat = Path.Combine(dfsCat[0].Directory,
-                                                        dfsCat[0].FileNameWithoutExtension + "_merged_" + saveOut++ + dfsCat[0].Extension);
+                                                        dfsCat[0].FileNameWithoutExtension + "_merged_" + fileNo++ + dfsCat[0].Extension);
                     }
                 }
 
@@ -483,9 +482,9 @@ namespace MP4.tool
 
                 // The handlers are attached on every start. They need to be detached again after
                 // completion, or they fire more than once on later runs.
-                bw.DoWork += new DoWorkEventHandler(bwADoWork);
-                bw.ProgressChanged += new ProgressChangedEventHandler(bwAProgressChanged);
-                bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bwARunWorkerCompleted);
+                bw.DoWork += new DoWorkEventHandler(bwSingleDoWork);
+                bw.ProgressChanged += new ProgressChangedEventHandler(bwSingleProgressChanged);
+                bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bwSingleRunWorkerCompleted);
                 bw.RunWorkerAsync(Mode.Cat);
                 listViewCat.Focus();
             }

@@ -15,7 +15,7 @@ namespace MP4.tool
 {
 	public partial class MainForm : Form
 	{
-		private void bwARunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+		private void bwSingleRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
 			Mode tmpMode=Mode.Nothing;
             if (e.Error != null)
@@ -37,18 +37,18 @@ namespace MP4.tool
             else
             {
                 // e.Result is only valid when there was no error and no cancellation, so it is
-                // read only in this branch. Its layout is set by bwADoWork.
+                // read only in this branch. Its layout is set by bwSingleDoWork.
                 var result = (object[])e.Result;
-                var ffmpegerrorcounter = (int)result[0];
+                var errors = (int)result[0];
                 tmpMode = (Mode) result[1];
                 
-                if (ffmpegerrorcounter == 0)
+                if (errors == 0)
                     JobQueue[tempJQStartIndex].Status = JobStatus.Done;
                 else
                     JobQueue[tempJQStartIndex].Status = JobStatus.Error;
 
-                Log.WriteLog(String.Format("Processed {0} Tasks with {1} Errors.", processedcounter,ffmpegerrorcounter));
-                Log.WriteStatus(String.Format("Processed {0} Tasks with {1} Errors.", processedcounter, ffmpegerrorcounter));
+                Log.WriteLog(String.Format("Processed {0} Tasks with {1} Errors.", processedcounter,errors));
+                Log.WriteStatus(String.Format("Processed {0} Tasks with {1} Errors.", processedcounter, errors));
             }
             UpdateJobQueueListview();
             toolStripProgressBar1.PerformStep();
@@ -70,14 +70,14 @@ namespace MP4.tool
             linkLblSplitStart.Enabled = true;
             linkLblCatStart.Enabled = true;
 
-            // The handlers are detached so the shared worker can be set up again with the A or B
-            // handlers. If they stayed attached, the next run would call both sets.
-            bw.DoWork -= bwADoWork;
-            bw.ProgressChanged -= bwAProgressChanged;
-            bw.RunWorkerCompleted -= bwARunWorkerCompleted;
+            // The handlers are detached so the shared worker can be set up again with the single
+            // or queue handlers. If they stayed attached, the next run would call both sets.
+            bw.DoWork -= bwSingleDoWork;
+            bw.ProgressChanged -= bwSingleProgressChanged;
+            bw.RunWorkerCompleted -= bwSingleRunWorkerCompleted;
         }
 
-        private void bwAProgressChanged(object sender, ProgressChangedEventArgs e)
+        private void bwSingleProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             //Log Output
             if (e.ProgressPercentage == -1)
@@ -107,10 +107,10 @@ namespace MP4.tool
 
         /// <summary>
         /// Runs every tool of the single job queue entry at tempJQStartIndex, in order, on the
-        /// worker thread. Result is { error count, mode }, which bwARunWorkerCompleted reads back
+        /// worker thread. Result is { error count, mode }, which bwSingleRunWorkerCompleted reads back
         /// by position.
         /// </summary>
-        private void bwADoWork(object sender, DoWorkEventArgs e)
+        private void bwSingleDoWork(object sender, DoWorkEventArgs e)
         {
             processedcounter = 0;
             errorcounter = 0;
@@ -196,7 +196,7 @@ namespace MP4.tool
 
         }
         
-        private void bwBRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        private void bwQueueRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             if (e.Error != null)
             {
@@ -252,12 +252,12 @@ namespace MP4.tool
             linkLblSplitStart.Enabled = true;
             linkLblCatStart.Enabled = true;
             
-            bw.DoWork -= bwBDoWork;
-            bw.ProgressChanged -= bwBProgressChanged;
-            bw.RunWorkerCompleted -= bwBRunWorkerCompleted;
+            bw.DoWork -= bwQueueDoWork;
+            bw.ProgressChanged -= bwQueueProgressChanged;
+            bw.RunWorkerCompleted -= bwQueueRunWorkerCompleted;
         }
 
-        private void bwBProgressChanged(object sender, ProgressChangedEventArgs e)
+        private void bwQueueProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             //Log Output
             if (e.ProgressPercentage == -1)
@@ -290,7 +290,7 @@ namespace MP4.tool
         /// Walks the job queue from tempJQStartIndex to the end and runs only the entries marked
         /// Waiting. Each tool of an entry runs in turn. Result is the total error count.
         /// </summary>
-        private void bwBDoWork(object sender, DoWorkEventArgs e)
+        private void bwQueueDoWork(object sender, DoWorkEventArgs e)
         {
             processedcounter = 0;
             errorcounter = 0;
@@ -752,29 +752,27 @@ namespace MP4.tool
 
         private void CbPARSelectionChangeCommitted(object sender, EventArgs e)
         {
-            string item;
-            if ((item = cbPAR.SelectedItem.ToString()) != null)
-                switch (item)
-                {
-                    case "1:1":
-                        dfs[treeViewCreate.SelectedNode.Parent.Index].Ts[treeViewCreate.SelectedNode.Index].par = "1:1";
-                        break;
-                    case "12:11      (PAL 4:3)":
-                        dfs[treeViewCreate.SelectedNode.Parent.Index].Ts[treeViewCreate.SelectedNode.Index].par = "12:11";
-                        break;
-                    case "10:11      (NTSC 4:3)":
-                        dfs[treeViewCreate.SelectedNode.Parent.Index].Ts[treeViewCreate.SelectedNode.Index].par = "10:11";
-                        break;
-                    case "16:11      (PAL 16:9)":
-                        dfs[treeViewCreate.SelectedNode.Parent.Index].Ts[treeViewCreate.SelectedNode.Index].par = "16:11";
-                        break;
-                    case "40:33      (NTSC 16:9)":
-                        dfs[treeViewCreate.SelectedNode.Parent.Index].Ts[treeViewCreate.SelectedNode.Index].par = "40:33";
-                        break;
-                    default:
-                        dfs[treeViewCreate.SelectedNode.Parent.Index].Ts[treeViewCreate.SelectedNode.Index].par = String.Empty;
-                        break;
-                }
+            switch (cbPAR.SelectedItem.ToString())
+            {
+                case "1:1":
+                    dfs[treeViewCreate.SelectedNode.Parent.Index].Ts[treeViewCreate.SelectedNode.Index].par = "1:1";
+                    break;
+                case "12:11      (PAL 4:3)":
+                    dfs[treeViewCreate.SelectedNode.Parent.Index].Ts[treeViewCreate.SelectedNode.Index].par = "12:11";
+                    break;
+                case "10:11      (NTSC 4:3)":
+                    dfs[treeViewCreate.SelectedNode.Parent.Index].Ts[treeViewCreate.SelectedNode.Index].par = "10:11";
+                    break;
+                case "16:11      (PAL 16:9)":
+                    dfs[treeViewCreate.SelectedNode.Parent.Index].Ts[treeViewCreate.SelectedNode.Index].par = "16:11";
+                    break;
+                case "40:33      (NTSC 16:9)":
+                    dfs[treeViewCreate.SelectedNode.Parent.Index].Ts[treeViewCreate.SelectedNode.Index].par = "40:33";
+                    break;
+                default:
+                    dfs[treeViewCreate.SelectedNode.Parent.Index].Ts[treeViewCreate.SelectedNode.Index].par = String.Empty;
+                    break;
+            }
         }
 
         private void CbPARTextUpdate(object sender, EventArgs e)
@@ -816,8 +814,7 @@ namespace MP4.tool
             // gives no brand.
             if (checkBoxCreateMp4box.Checked)
             {
-                int i = cbBrandName.SelectedIndex;
-                switch (i)
+                switch (cbBrandName.SelectedIndex)
                 {
                     case 1:
                         df.CodecId = "ipod";
@@ -838,8 +835,7 @@ namespace MP4.tool
             }
             else
             {
-                int i = cbBrandName.SelectedIndex;
-                switch (i)
+                switch (cbBrandName.SelectedIndex)
                 {
                     case 1:
                         df.CodecId = "m4a";
