@@ -19,13 +19,13 @@ namespace MP4.tool
                 return value.ToString();
             }
 
-            Object[] obj = fieldinfo.GetCustomAttributes(typeof(DescriptionAttribute), false);
+            Object[] attributes = fieldinfo.GetCustomAttributes(typeof(DescriptionAttribute), false);
 
             // Only the first DescriptionAttribute is read; a field without one falls back to its
             // own name.
-            if (obj.Length > 0)
+            if (attributes.Length > 0)
             {
-                DescriptionAttribute attrib = (DescriptionAttribute)obj[0];
+                DescriptionAttribute attrib = (DescriptionAttribute)attributes[0];
                 return attrib.Description;
             }
             return value.ToString();

@@ -586,10 +586,8 @@ namespace MP4.tool
             }
 
             // Audio
-            int countVisualTemp;
             if (countAudio > 0)
             {
-                countVisualTemp = countVideo;
                 int j;
                 for (i = 0; i < countAudio; i++)
                 {
@@ -597,7 +595,7 @@ namespace MP4.tool
                     // kind sits at list index countVideo + i. This holds only because Tr is empty
                     // when GetMediaInfos starts and each loop adds exactly one track per pass.
                     // With 2 video streams, audio stream 0 is Tr[2].
-                    j = i + countVisualTemp;
+                    j = i + countVideo;
                     Tr.Add(new Track());
                     Tr[j].streamType = StreamType.Audio;
                     Tr[j].file = File;
@@ -641,7 +639,7 @@ namespace MP4.tool
                     // HE-AAC is flagged only when the source is not .mp4 or .m4a, so AAC that
                     // already sits in MP4 is not muxed a second time. The flag is written in both
                     // branches, so it always reflects the current track.
-                    if (Tr[j].formatProfile.Contains("HE-AAC") == true && Tr[j].fileExtension != ".mp4" && Tr[j].fileExtension != ".m4a") // disable double AAC mux for mp4/m4a
+                    if (Tr[j].formatProfile.Contains("HE-AAC") && Tr[j].fileExtension != ".mp4" && Tr[j].fileExtension != ".m4a") // disable double AAC mux for mp4/m4a
                     {
                         Tr[j].he_aac = true;
                     }
@@ -778,12 +776,11 @@ namespace MP4.tool
             // TextTracks
             if (countText > 0)
             {
-                countVisualTemp = countVideo + countAudio;
                 for (i = 0; i < countText; i++)
                 {
                     // Text tracks follow video and audio. With 1 video and 2 audio streams, text
                     // stream 0 is Tr[3].
-                    int jj = i + countVisualTemp;
+                    int jj = i + countVideo + countAudio;
                     Tr.Add(new Track());
                     Tr[jj].streamType = StreamType.Text;
                     Tr[jj].file = File;
@@ -858,12 +855,11 @@ namespace MP4.tool
             // MenuTracks
             if (countMenu > 0)
             {
-                countVisualTemp = countVideo + countAudio + countText;
                 for (i = 0; i < countMenu; i++)
                 {
                     // Menu tracks come last, after video, audio and text, so the list order is
                     // always video, audio, text, menu.
-                    int jj = i + countVisualTemp;
+                    int jj = i + countVideo + countAudio + countText;
                     Tr.Add(new Track());
                     Tr[jj].isSupportedMp4box = true;
                     Tr[jj].isSupportedLsmash = true;

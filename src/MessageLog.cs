@@ -29,8 +29,8 @@ namespace MP4.tool
                 do
                 {
                     sendLogEventHandler = comparand;
-                    SendLogEventHandler value2 = (SendLogEventHandler)Delegate.Combine(sendLogEventHandler, value);
-                    comparand = System.Threading.Interlocked.CompareExchange<SendLogEventHandler>(ref SendLog, value2, sendLogEventHandler);
+                    SendLogEventHandler combined = (SendLogEventHandler)Delegate.Combine(sendLogEventHandler, value);
+                    comparand = System.Threading.Interlocked.CompareExchange<SendLogEventHandler>(ref SendLog, combined, sendLogEventHandler);
                 }
                 while (comparand != sendLogEventHandler);
             }
@@ -41,8 +41,8 @@ namespace MP4.tool
                 do
                 {
                     sendLogEventHandler = comparand;
-                    SendLogEventHandler value2 = (SendLogEventHandler)Delegate.Remove(sendLogEventHandler, value);
-                    comparand = System.Threading.Interlocked.CompareExchange<SendLogEventHandler>(ref SendLog, value2, sendLogEventHandler);
+                    SendLogEventHandler remaining = (SendLogEventHandler)Delegate.Remove(sendLogEventHandler, value);
+                    comparand = System.Threading.Interlocked.CompareExchange<SendLogEventHandler>(ref SendLog, remaining, sendLogEventHandler);
                 }
                 while (comparand != sendLogEventHandler);
             }
@@ -58,8 +58,8 @@ namespace MP4.tool
                 do
                 {
                     sendLogEventHandler = comparand;
-                    SendLogEventHandler value2 = (SendLogEventHandler)Delegate.Combine(sendLogEventHandler, value);
-                    comparand = System.Threading.Interlocked.CompareExchange<SendLogEventHandler>(ref SendStatus, value2, sendLogEventHandler);
+                    SendLogEventHandler combined = (SendLogEventHandler)Delegate.Combine(sendLogEventHandler, value);
+                    comparand = System.Threading.Interlocked.CompareExchange<SendLogEventHandler>(ref SendStatus, combined, sendLogEventHandler);
                 }
                 while (comparand != sendLogEventHandler);
             }
@@ -70,8 +70,8 @@ namespace MP4.tool
                 do
                 {
                     sendLogEventHandler = comparand;
-                    SendLogEventHandler value2 = (SendLogEventHandler)Delegate.Remove(sendLogEventHandler, value);
-                    comparand = System.Threading.Interlocked.CompareExchange<SendLogEventHandler>(ref SendStatus, value2, sendLogEventHandler);
+                    SendLogEventHandler remaining = (SendLogEventHandler)Delegate.Remove(sendLogEventHandler, value);
+                    comparand = System.Threading.Interlocked.CompareExchange<SendLogEventHandler>(ref SendStatus, remaining, sendLogEventHandler);
                 }
                 while (comparand != sendLogEventHandler);
             }
@@ -130,22 +130,22 @@ namespace MP4.tool
         /// </summary>
         public void WriteLog(string text, bool date = false)
         {
-            string text2;
+            string line;
             if (date)
             {
-                text2 = string.Format("[{0}] [{1}]: {2}{3}", new object[] { DateTime.Now.ToLongTimeString(), DateTime.Now.ToShortDateString(), text, Environment.NewLine });
+                line = string.Format("[{0}] [{1}]: {2}{3}", DateTime.Now.ToLongTimeString(), DateTime.Now.ToShortDateString(), text, Environment.NewLine);
             }
             else
             {
-                text2 = string.Format("[{0}]: {1}{2}", DateTime.Now.ToLongTimeString(), text, Environment.NewLine);
+                line = string.Format("[{0}]: {1}{2}", DateTime.Now.ToLongTimeString(), text, Environment.NewLine);
             }
 
             // A SendToLog subscriber must exist first. Without one this null delegate throws, and
             // nothing is appended to either buffer.
-            SendLog(text2);
+            SendLog(line);
 
-            this.shortLog.Append(text2);
-            this.completeLog.Append(text2);
+            this.shortLog.Append(line);
+            this.completeLog.Append(line);
         }
 
         public void WriteStatus(string text)
