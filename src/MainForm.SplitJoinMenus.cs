@@ -380,14 +380,14 @@ namespace MP4.tool
                 string[] files = new string[dfsCat.Count];
                 for (int i = 0; i < dfsCat.Count; i++) { files[i] = dfsCat[i].File; }
 
-                List<Job> tempJob = dfsCat[0].GenerateCmdlnsCat(files);
-                if (tempJob == null) return;
+                List<Job> tempJobs = dfsCat[0].GenerateCmdlnsCat(files);
+                if (tempJobs == null) return;
                 string commands = string.Empty;
 
                 // Only the first generated job is put on the clipboard, with the tool path quoted
                 // and the arguments following it directly.
-                tempJob[0].PrepareArguments();
-                commands += String.Format("\"{0}\"{1}{2}", tempJob[0].Tool, tempJob[0].FinalArgument, Environment.NewLine);
+                tempJobs[0].PrepareArguments();
+                commands += String.Format("\"{0}\"{1}{2}", tempJobs[0].Tool, tempJobs[0].FinalArgument, Environment.NewLine);
                 
                 // Clipboard access can throw when another process holds the clipboard. The error
                 // goes to the log instead of stopping the form.
@@ -418,10 +418,10 @@ namespace MP4.tool
                 string[] files = new string[dfsCat.Count];
                 for (int i = 0; i < dfsCat.Count; i++) { files[i] = dfsCat[i].File; }
 
-                List<Job> tempJob = dfsCat[0].GenerateCmdlnsCat(files);
-                if (tempJob == null) return;
+                List<Job> tempJobs = dfsCat[0].GenerateCmdlnsCat(files);
+                if (tempJobs == null) return;
 
-                JobList jl = new JobList(tempJob);
+                JobList jl = new JobList(tempJobs);
 
                 // InJobqueue is checked after OnDisc and overrides it when both apply. The status
                 // is decided before the new list is added, so it does not match itself.
